@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace EvdeRia
+{
+    public class KeyNumCtro : MonoBehaviour
+    {
+        public int Number;
+        List<Transform> keyTranform;
+
+        private void Awake()
+        {
+           
+                keyTranform = new List<Transform>();
+                Transform[] temp = transform.GetComponentsInChildren<Transform>();
+                keyTranform.AddRange(temp);
+                // GetComponentsInChildren returns this object's own transform first. Removing
+                // index 0 keeps descendants only, depth-first, and only those active at Awake.
+                keyTranform.RemoveAt(0);
+            
+        }
+
+        public void SetKeyNum( int keynum )
+        {
+            // Builds the list lazily if SetKeyNum runs before Awake.
+            if (keyTranform == null)
+            {
+                keyTranform = new List<Transform>();
+                Transform[] temp = transform.GetComponentsInChildren<Transform>();
+                keyTranform.AddRange(temp);
+                keyTranform.RemoveAt(0);
+            }
+
+            Number = keynum;
+            for ( int i = 0;i< keyTranform.Count; i++)
+            {
+                // The first keynum entries are shown. Keynum 2 shows entries 0 and 1, zero or less
+                // hides all, and values above the count show all.
+                if (Number > i)
+                {
+                    keyTranform[i].gameObject.SetActive(true);
+                }
+                else
+                {
+                    keyTranform[i].gameObject.SetActive(false);
+                }
+
+            
+            }
+        }
+
+        
+    }
+
+}

@@ -1,0 +1,30 @@
+using UnityGameFramework.Runtime;
+
+namespace EvdeRia
+{
+    // part of player
+    public class PlayerPartEntity : Entity
+    {
+        public PlayerPartEntityData Data;
+
+        /// <summary>
+        /// Only Default parts register with their owner; other data types are shown without being
+        /// added to a player.
+        /// </summary>
+        protected override void OnShow(object userData)
+        {
+            base.OnShow(userData);
+            Data = userData as PlayerPartEntityData;
+            var id = Data.m_DataType;
+            switch (id)
+            {
+                case DataType.Default:
+                    // The cast assumes the owner entity is a PlayerEntity and is already shown
+                    // when this part appears.
+                    PlayerEntity player = (PlayerEntity)GameEntry.Entity.GetGameEntity(Data.OwnerId);
+                    player.AddPart(this);
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace EvdeRia
+{
+    public class SceneChoicePosePoint : MonoBehaviour, IChoicePose
+    { }
+}
