@@ -7,6 +7,7 @@ namespace EvdeRia
     /// </summary>
     public class ADResult
     {
+        public const int SUCCESS = 0;
         public int Tag;
         /// <summary>
         /// Zero means success; any other value is an error code.

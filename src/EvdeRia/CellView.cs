@@ -1,3 +1,4 @@
+using ML;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
 using System;

@@ -167,7 +167,7 @@ namespace EvdeRia
                     continue;
                 }
                 
-                var data = player.CreateShoppingBagDataOfIndex(i);
+                var data = player.CreateShoppingBagDataOfIndex(i, null, entity.Data.TypeId, entity.Data.Special);
                 entity.ChangeParent(data.OwnerId,data.ParentTrans, data);
             }
         }

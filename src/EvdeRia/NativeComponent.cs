@@ -71,7 +71,7 @@ namespace EvdeRia
             mlJavaClass.CallStatic("Vibrator", patter, repeat);
         }
 
-        public void ShowToast(string msg, int length)
+        public void ShowToast(string msg, int length = 0)
         {
             mlJavaClass.CallStatic("ShowToast", msg, length);
         }

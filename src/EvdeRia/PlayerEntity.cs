@@ -52,7 +52,7 @@ namespace EvdeRia
             var part = drPlayerPartToAdd.EPart;
             if (!currentParts.ContainsKey(part))
             {
-                currentParts.Add(part, new PlayerPartDressedData { Part = drPlayerPartToAdd });
+                currentParts.Add(part, new PlayerPartDressedData(null, drPlayerPartToAdd));
                 Data.LoadPartAsset(drPlayerPartToAdd.Id);
                 return;
             }
@@ -631,7 +631,7 @@ namespace EvdeRia
                 if (checkPointType == CheckPointType.EndPoint)
                 {
                     this.SetState(PlayerState.OverEndLine);
-                }else if(checkPointType == CheckPointType.StartPoint)
+                }else if(checkPointType == CheckPointType.StagePoint)
                 {
                     this.SetState(PlayerState.OverStageLine);
                 }
@@ -1043,7 +1043,8 @@ namespace EvdeRia
             if (StepTimeAdd < (StepTimeOnce * (StepSoundSpeed / MoveSpeed)))
                 return;
             StepTimeAdd = 0;
-            GameEntry.Sound.PlaySound(StepLeft ? m_WalkSound[1] : m_WalkSound[1]);
+            GameEntry.Sound.PlaySound(StepLeft ? m_WalkSound[0] : m_WalkSound[1]);
+            StepLeft = !StepLeft;
         }
         #endregion
     }

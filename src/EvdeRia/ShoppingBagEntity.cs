@@ -172,10 +172,10 @@ namespace EvdeRia
 	    /// </summary>
 	    public void ChangeParent(int parentId, Transform parentTransform, object userData)
 	    {
-		    Entity pEntity = GameEntry.Entity.GetParentEntity(Data.Id);
+		    UnityGameFramework.Runtime.Entity pEntity = GameEntry.Entity.GetParentEntity(Data.Id);
 		    if (pEntity!=null)
 		    {
-			    GameEntry.Entity.DetachEntity(pEntity);
+			    GameEntry.Entity.DetachEntity(Data.Id);
 		    }
 		    GameEntry.Entity.AttachEntity(Data.Id, parentId, parentTransform, userData);
 	    }

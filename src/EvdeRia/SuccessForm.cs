@@ -149,7 +149,6 @@ namespace EvdeRia
             GameEntry.Native.VibrateNormal();
             GameEntry.Sound.PlaySound(SoundId.UI_FruitAppear);
             ShowPointerAnim = false;
-            StartCoroutine(ExitFormDelay());
             if (!GameEntry.AD.IsVideoReady())
             {
                 GameEntry.Native.ShowToast(GameEntry.Localization.GetString("ad_novideo"));

@@ -167,7 +167,7 @@ namespace EvdeRia
         {
             // On the native path no dialog is shown. Confirm runs at once with UserData, and no
             // other callback is called.
-            if (GameEntry.Procedure.CurrentProcedure.UseNativeDialog)
+            if (((ProcedureBase)GameEntry.Procedure.CurrentProcedure).UseNativeDialog)
             {
                 OpenNativeDialog(dialogParams);
             }

@@ -301,8 +301,20 @@ namespace NORROTIX
             onBackPressed?.Invoke(backCode);
         }
 
+        /// <summary>
+        /// 间隔上报游戏运行时长
+        /// </summary>
+        private LoopTimerData reportTimer;
+
         void Start()
         {
+            reportTimer = new LoopTimerData(time => AppUserAndroid.OnDuration("gaming", "", time)) { LoopSteepTime = SdkDefine.ReportIntervalTimes };
+        }
+
+        void Update()
+        {
+            reportTimer.AddTimes(Time.deltaTime, Time.unscaledDeltaTime);
+            reportTimer.Check();
         }
     }
 }
