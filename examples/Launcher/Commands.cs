@@ -28,34 +28,42 @@ namespace Launcher
                 return true;
             }
             output.WriteLine("> " + line.Trim());
-            switch (words[0])
+            // As in the engine, an exception in the game's input handling is logged and the game goes on.
+            try
             {
-                case "quit":
-                    return false;
-                case "tap":
-                    Vector3 centre = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-                    Input.SimulateMouseDown(centre);
-                    Tick(2 * Step);
-                    Input.SimulateMouseUp(centre);
-                    break;
-                case "click":
-                    Press(Find(words, output));
-                    break;
-                case "type":
-                    Find(words, output)?.GetComponent<TMP_InputField>().SimulateType(words.Length > 2 ? words[2] : "");
-                    break;
-                case "key":
-                    Input.SimulateKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
-                    break;
-                case "wait":
-                    Tick(float.Parse(words[1], CultureInfo.InvariantCulture));
-                    break;
-                case "screen":
-                    PrintScreen(output);
-                    break;
-                default:
-                    output.WriteLine("unknown command: " + words[0]);
-                    break;
+                switch (words[0])
+                {
+                    case "quit":
+                        return false;
+                    case "tap":
+                        Vector3 centre = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+                        Input.SimulateMouseDown(centre);
+                        Tick(2 * Step);
+                        Input.SimulateMouseUp(centre);
+                        break;
+                    case "click":
+                        Press(Find(words, output));
+                        break;
+                    case "type":
+                        Find(words, output)?.GetComponent<TMP_InputField>().SimulateType(words.Length > 2 ? words[2] : "");
+                        break;
+                    case "key":
+                        Input.SimulateKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                        break;
+                    case "wait":
+                        Tick(float.Parse(words[1], CultureInfo.InvariantCulture));
+                        break;
+                    case "screen":
+                        PrintScreen(output);
+                        break;
+                    default:
+                        output.WriteLine("unknown command: " + words[0]);
+                        break;
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
             }
             Tick(FramesPerCommand * Step);
             return true;
@@ -104,8 +112,8 @@ namespace Launcher
         }
 
         /// <summary>
-        /// Prints the splash while it is shown, then each open form with the visible texts and slider
-        /// values under it, one per line with the object's name.
+        /// Prints the splash while it is shown, then each open form with the visible texts, slider
+        /// values and images (the texture an Image's sprite shows) under it, one per line with the object's name.
         /// </summary>
         private static void PrintScreen(TextWriter output)
         {

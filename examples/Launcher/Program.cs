@@ -12,7 +12,7 @@ namespace Launcher
             string dataFolder = Path.GetFullPath(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_DATA") ?? "launcher-data");
             Console.WriteLine("data folder: " + dataFolder);
             LaunchScene.Build(dataFolder);
-            Commands.Tick(Commands.Step);
+            Commands.Tick(0.1f);
 
             string line;
             while ((line = Console.ReadLine()) != null && Commands.Run(line, Console.Out))

@@ -36,7 +36,7 @@ namespace EvdeRia
         protected internal override void OnExit(MyPlayerEntity owner, MLFSM<MyPlayerEntity, MyPlayerFState> mLFSM, bool isShutdown)
         {
             base.OnExit(owner, mLFSM, isShutdown);
-            CachedOwner.BodyTransform.SetLocalEulerY(0);
+            CachedOwner.BodyTransform.SetLocalEulerZ(0);
             UnsubscribeEvent(MyPlayerFsm.Event_ExistBridge, Player_OnExistBridgeEvent);
             CachedOwner.Root.BuffSpeed = 0;
             CachedOwner.Root.FreeszX = false;

@@ -24,16 +24,6 @@ namespace GameFramework.UI
 
     public interface IUIGroup
     {
-        string Name
-        {
-            get;
-        }
-
-        int Depth
-        {
-            get;
-        }
-
         bool HasUIForm(string uiFormAssetName);
 
         IUIForm GetUIForm(string uiFormAssetName);

@@ -180,7 +180,7 @@ namespace UnityEngine
             List<string> parts = new List<string>();
             foreach (object a in args ?? new object[0])
             {
-                parts.Add(a == null ? "null" : a is string ? "\"" + a + "\"" : a.ToString());
+                parts.Add(a == null ? "null" : a is string ? "\"" + a + "\"" : a is Array array ? "[" + Describe(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(array))) + "]" : a.ToString());
             }
             return string.Join(", ", parts.ToArray());
         }

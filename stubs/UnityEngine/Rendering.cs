@@ -153,6 +153,18 @@ namespace UnityEngine
             object v;
             return m_Values.TryGetValue(nameID, out v) && v is Color ? (Color)v : new Color(0f, 0f, 0f, 0f);
         }
+
+        public Texture GetTexture(int nameID)
+        {
+            object v;
+            return m_Values.TryGetValue(nameID, out v) ? v as Texture : null;
+        }
+
+        public Vector4 GetVector(int nameID)
+        {
+            object v;
+            return m_Values.TryGetValue(nameID, out v) && v is Vector4 ? (Vector4)v : new Vector4(0f, 0f, 0f, 0f);
+        }
     }
 
     public sealed partial class Shader : Object

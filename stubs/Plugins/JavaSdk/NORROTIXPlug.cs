@@ -1,4 +1,4 @@
-// Stand-in for the game's Java ad and user SDK plug-in (Android class com.norrotix.plug.unity.NORROTIXPlug): answers each call from its arguments; ads asked to show report back as shown/closed (a rewarded video as watched), user requests through the matching on... callback, via UnitySendMessage to the "AdsManager" / "AppUserManager" objects with a {"code":...} style JSON.
+// Stand-in for the game's Java ad and user SDK plug-in (Android class com.norrotix.plug.unity.NORROTIXPlug): answers each call from its arguments; ads asked to show report back as shown/closed (a rewarded video as watched; the next one is ready VideoLoadSeconds later), user requests through the matching on... callback, via UnitySendMessage to the "AdsManager" / "AppUserManager" objects with a {"code":...} style JSON.
 using UnityEngine;
 
 namespace JavaPlugins
@@ -14,6 +14,10 @@ namespace JavaPlugins
         /// <summary>Stand-in only: the channel getChannel answers ("oppo", the store channel the home form shows MoreGameBtn for).</summary>
         public static string Channel = "oppo";
 
+        /// <summary>Seconds the next rewarded video takes to load after one was shown (until then isVideoReady is false).</summary>
+        public const float VideoLoadSeconds = 2f;
+        static float s_VideoReadyAt;
+
         static void Send(string objectName, string method, string json)
         {
             Debug.Log("[Java] callback " + objectName + "." + method + "(" + json + ")");
@@ -24,6 +28,7 @@ namespace JavaPlugins
 
         public static void initNORROTIX(bool splash, bool banner, bool interstitial, bool video)
         {
+            s_VideoReadyAt = Time.time;
             if (splash)
             {
                 Send(AdsObject, "onSplashShowCallback", Done);
@@ -81,12 +86,13 @@ namespace JavaPlugins
         /// <summary>The video is watched to the end: code 0, the game's reward code runs.</summary>
         public static void playVideoAds()
         {
+            s_VideoReadyAt = Time.time + VideoLoadSeconds;
             Send(AdsObject, "onVideoRewardedCallback", Done);
         }
 
         public static bool isVideoReady()
         {
-            return true;
+            return Time.time >= s_VideoReadyAt;
         }
 
         // ---- user ----
