@@ -113,7 +113,7 @@ namespace Launcher
 
         /// <summary>
         /// Prints the splash while it is shown, then each open form with the visible texts, slider
-        /// values and images (the texture an Image's sprite shows) under it, one per line with the object's name.
+        /// values and images (the texture an Image's sprite shows, and how full a partly filled one is) under it, one per line with the object's name.
         /// </summary>
         private static void PrintScreen(TextWriter output)
         {
@@ -139,6 +139,15 @@ namespace Launcher
                 TMP_Text tmp = t.GetComponent<TMP_Text>();
                 Text text = t.GetComponent<Text>();
                 Slider slider = t.GetComponent<Slider>();
+                Image image = t.GetComponent<Image>();
+                if (image != null && image.sprite != null)
+                {
+                    output.WriteLine("  " + t.name + ": [" + image.sprite.texture.name + "]");
+                }
+                if (image != null && image.fillAmount < 1f)
+                {
+                    output.WriteLine("  " + t.name + ": " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+                }
                 if (tmp != null && !string.IsNullOrEmpty(tmp.text))
                 {
                     output.WriteLine("  " + t.name + ": " + tmp.text);

@@ -165,7 +165,7 @@ namespace UnityGameFramework.Runtime
                     case ".jpg":
                     case ".jpeg":
                     case ".tga":
-                        asset = new Texture2D(2, 2);
+                        asset = new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(assetName) };
                         break;
                     default:
                         errorMessage = Utility.Text.Format("Can not load asset '{0}': type not supported.", assetName);

@@ -17,6 +17,11 @@ namespace Game.Tests
         public static string DataFolder { get; private set; }
 
         /// <summary>
+        /// What `screen` printed right after the launch scene's first frame.
+        /// </summary>
+        public static string FirstScreen { get; private set; }
+
+        /// <summary>
         /// Builds the launch scene in a new (or the given) data folder and ticks until the home form is open.
         /// </summary>
         public static void Start(string dataFolder = null)
@@ -25,6 +30,8 @@ namespace Game.Tests
             UnityGameFramework.Runtime.GameEntry.Shutdown();
             DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             LaunchScene.Build(DataFolder);
+            EngineLoop.Tick(Commands.Step);
+            FirstScreen = Run("screen");
             for (int i = 0; i < 300 && !IsOpen("HomeForm"); i++)
             {
                 EngineLoop.Tick(Commands.Step);

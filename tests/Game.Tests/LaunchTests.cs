@@ -9,6 +9,7 @@ namespace Game.Tests
         public void LaunchShowsHomeWithDiamondsAndLevelStripThenAsksForTheBanner()
         {
             GameHarness.Start();
+            Assert.Matches("splash\\s+progressBar: 0\\.\\d\\d\\s+progressTip: ", GameHarness.FirstScreen);
             string screen = GameHarness.Run("screen");
             Assert.Contains("form HomeForm", screen);
             Assert.Contains("diamondText: 0", screen);
@@ -16,6 +17,8 @@ namespace Game.Tests
             {
                 Assert.Contains("Level" + level + ": " + level, screen);
             }
+            Assert.Contains("thame: [changjing1]", screen);
+            Assert.Contains("thameNext: [changjing2]", screen);
             GameHarness.Run("wait 5");
             Assert.DoesNotContain(UnityEngine.Debug.Lines, line => line.Contains("showBanner"));
             GameHarness.Run("wait 3");
