@@ -29,8 +29,8 @@ namespace EvdeRia
 		    // The texture is swapped through a property block on the first child's renderer, so
 		    // the shared material is left as it is.
 		    mrenderer = CachedTransform.GetChild(0).GetComponent<MeshRenderer>();
-		    // Special bags read the block of material slot 1, and others read slot 0.
-		    int matIndex = Data.Special ? 1 : 0;
+		    // The bag data's MatBlockIndex picks the block of the material slot (0 main, 1 secondary face).
+		    int matIndex = Data.MatBlockIndex;
 		    mrenderer.GetPropertyBlock(prop,matIndex);
 		    originalTex = mrenderer.material.mainTexture;
 	    }
