@@ -82,11 +82,8 @@ namespace UnityGameFramework.Runtime
     /// <summary>
     /// Base of the game's entity scripts.
     /// </summary>
-    public abstract class EntityLogic : MonoBehaviour
+    public abstract class EntityLogic : LogicBase
     {
-        private bool m_Available = false;
-        private bool m_Visible = false;
-        private Transform m_CachedTransform = null;
         private Transform m_OriginalTransform = null;
 
         public Entity Entity
@@ -95,82 +92,18 @@ namespace UnityGameFramework.Runtime
             internal set;
         }
 
-        public string Name
-        {
-            get
-            {
-                return gameObject.name;
-            }
-            set
-            {
-                gameObject.name = value;
-            }
-        }
-
-        public bool Available
-        {
-            get
-            {
-                return m_Available;
-            }
-        }
-
-        public bool Visible
-        {
-            get
-            {
-                return m_Available && m_Visible;
-            }
-            set
-            {
-                if (!m_Available)
-                {
-                    Log.Warning("Entity '{0}' is not available.", Name);
-                    return;
-                }
-
-                if (m_Visible == value)
-                {
-                    return;
-                }
-
-                m_Visible = value;
-                InternalSetVisible(value);
-            }
-        }
-
-        public Transform CachedTransform
-        {
-            get
-            {
-                if (m_CachedTransform == null)
-                {
-                    m_CachedTransform = transform;
-                }
-
-                return m_CachedTransform;
-            }
-        }
-
-        protected internal virtual void OnInit(object userData)
-        {
-            m_CachedTransform = transform;
-        }
-
-        protected internal virtual void OnRecycle()
+        protected EntityLogic() : base("Entity")
         {
         }
 
         protected internal virtual void OnShow(object userData)
         {
-            m_Available = true;
-            Visible = true;
+            MakeAvailable();
         }
 
         protected internal virtual void OnHide(bool isShutdown, object userData)
         {
-            Visible = false;
-            m_Available = false;
+            MakeUnavailable();
         }
 
         protected internal virtual void OnAttached(EntityLogic childEntity, Transform parentTransform, object userData)
@@ -197,15 +130,6 @@ namespace UnityGameFramework.Runtime
         {
             CachedTransform.SetParent(m_OriginalTransform);
             m_OriginalTransform = null;
-        }
-
-        protected internal virtual void OnUpdate(float elapseSeconds, float realElapseSeconds)
-        {
-        }
-
-        protected virtual void InternalSetVisible(bool visible)
-        {
-            gameObject.SetActive(visible);
         }
     }
 

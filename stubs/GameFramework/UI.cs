@@ -286,94 +286,26 @@ namespace UnityGameFramework.Runtime
     /// <summary>
     /// Base of the game's form scripts (on the root of the form's view).
     /// </summary>
-    public abstract class UIFormLogic : MonoBehaviour
+    public abstract class UIFormLogic : LogicBase
     {
-        private bool m_Available = false;
-        private bool m_Visible = false;
-        private Transform m_CachedTransform = null;
-
         public UIForm UIForm
         {
             get;
             internal set;
         }
 
-        public string Name
-        {
-            get
-            {
-                return gameObject.name;
-            }
-            set
-            {
-                gameObject.name = value;
-            }
-        }
-
-        public bool Available
-        {
-            get
-            {
-                return m_Available;
-            }
-        }
-
-        public bool Visible
-        {
-            get
-            {
-                return m_Available && m_Visible;
-            }
-            set
-            {
-                if (!m_Available)
-                {
-                    Log.Warning("UI form '{0}' is not available.", Name);
-                    return;
-                }
-
-                if (m_Visible == value)
-                {
-                    return;
-                }
-
-                m_Visible = value;
-                InternalSetVisible(value);
-            }
-        }
-
-        public Transform CachedTransform
-        {
-            get
-            {
-                if (m_CachedTransform == null)
-                {
-                    m_CachedTransform = transform;
-                }
-
-                return m_CachedTransform;
-            }
-        }
-
-        protected internal virtual void OnInit(object userData)
-        {
-            m_CachedTransform = transform;
-        }
-
-        protected internal virtual void OnRecycle()
+        protected UIFormLogic() : base("UI form")
         {
         }
 
         protected internal virtual void OnOpen(object userData)
         {
-            m_Available = true;
-            Visible = true;
+            MakeAvailable();
         }
 
         protected internal virtual void OnClose(bool isShutdown, object userData)
         {
-            Visible = false;
-            m_Available = false;
+            MakeUnavailable();
         }
 
         protected internal virtual void OnPause()
@@ -394,17 +326,8 @@ namespace UnityGameFramework.Runtime
         {
         }
 
-        protected internal virtual void OnUpdate(float elapseSeconds, float realElapseSeconds)
-        {
-        }
-
         protected internal virtual void OnDepthChanged(int uiGroupDepth, int depthInUIGroup)
         {
-        }
-
-        protected virtual void InternalSetVisible(bool visible)
-        {
-            gameObject.SetActive(visible);
         }
     }
 
