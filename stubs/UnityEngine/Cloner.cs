@@ -164,7 +164,7 @@ namespace UnityEngine
                 return copy;
             }
             bool systemType = type.Namespace != null && type.Namespace.StartsWith("System");
-            if (type.IsSerializable && !systemType && !typeof(Delegate).IsAssignableFrom(type))
+            if (type.IsDefined(typeof(SerializableAttribute), false) && !systemType && !typeof(Delegate).IsAssignableFrom(type))
             {
                 object copy;
                 try
