@@ -14,10 +14,6 @@ namespace GameFramework
         public GameFrameworkException(string message) : base(message)
         {
         }
-
-        public GameFrameworkException(string message, Exception innerException) : base(message, innerException)
-        {
-        }
     }
 
     /// <summary>

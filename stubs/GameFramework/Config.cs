@@ -49,21 +49,9 @@ namespace UnityGameFramework.Runtime
             return ToBool(GetValue(configName));
         }
 
-        public bool GetBool(string configName, bool defaultValue)
-        {
-            string value;
-            return m_Configs.TryGetValue(configName, out value) ? ToBool(value) : defaultValue;
-        }
-
         public int GetInt(string configName)
         {
             return int.Parse(GetValue(configName), CultureInfo.InvariantCulture);
-        }
-
-        public int GetInt(string configName, int defaultValue)
-        {
-            string value;
-            return m_Configs.TryGetValue(configName, out value) ? int.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
         }
 
         public float GetFloat(string configName)
@@ -71,21 +59,9 @@ namespace UnityGameFramework.Runtime
             return float.Parse(GetValue(configName), CultureInfo.InvariantCulture);
         }
 
-        public float GetFloat(string configName, float defaultValue)
-        {
-            string value;
-            return m_Configs.TryGetValue(configName, out value) ? float.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
-        }
-
         public string GetString(string configName)
         {
             return GetValue(configName);
-        }
-
-        public string GetString(string configName, string defaultValue)
-        {
-            string value;
-            return m_Configs.TryGetValue(configName, out value) ? value : defaultValue;
         }
 
         private string GetValue(string configName)
@@ -115,16 +91,16 @@ namespace UnityGameFramework.Runtime
             UnityEngine.TextAsset textAsset = asset as UnityEngine.TextAsset;
             if (textAsset == null || !ParseData(textAsset.text))
             {
-                GameEntry.GetComponent<EventComponent>().Fire(this, new LoadConfigFailureEventArgs { ConfigAssetName = assetName, ErrorMessage = Utility.Text.Format("Can not parse config '{0}'.", assetName), UserData = userData });
+                GameEntry.GetComponent<EventComponent>().Fire(this, new LoadConfigFailureEventArgs { ErrorMessage = Utility.Text.Format("Can not parse config '{0}'.", assetName) });
                 return;
             }
 
-            GameEntry.GetComponent<EventComponent>().Fire(this, new LoadConfigSuccessEventArgs { ConfigAssetName = assetName, Duration = duration, UserData = userData });
+            GameEntry.GetComponent<EventComponent>().Fire(this, new LoadConfigSuccessEventArgs());
         }
 
         private void OnLoadAssetFailure(string assetName, LoadResourceStatus status, string errorMessage, object userData)
         {
-            GameEntry.GetComponent<EventComponent>().Fire(this, new LoadConfigFailureEventArgs { ConfigAssetName = assetName, ErrorMessage = errorMessage, UserData = userData });
+            GameEntry.GetComponent<EventComponent>().Fire(this, new LoadConfigFailureEventArgs { ErrorMessage = errorMessage });
         }
     }
 
@@ -140,17 +116,8 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public string ConfigAssetName { get; internal set; }
-
-        public float Duration { get; internal set; }
-
-        public object UserData { get; internal set; }
-
         public override void Clear()
         {
-            ConfigAssetName = null;
-            Duration = 0f;
-            UserData = null;
         }
     }
 
@@ -166,17 +133,11 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public string ConfigAssetName { get; internal set; }
-
         public string ErrorMessage { get; internal set; }
-
-        public object UserData { get; internal set; }
 
         public override void Clear()
         {
-            ConfigAssetName = null;
             ErrorMessage = null;
-            UserData = null;
         }
     }
 }

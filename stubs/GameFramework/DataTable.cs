@@ -86,17 +86,17 @@ namespace GameFramework.DataTable
             TextAsset textAsset = asset as TextAsset;
             if (textAsset == null || !ParseData(textAsset.text, userData))
             {
-                eventComponent.Fire(this, new LoadDataTableFailureEventArgs { DataTableAssetName = assetName, ErrorMessage = Utility.Text.Format("Can not parse data table '{0}'.", assetName), UserData = userData });
+                eventComponent.Fire(this, new LoadDataTableFailureEventArgs { ErrorMessage = Utility.Text.Format("Can not parse data table '{0}'.", assetName) });
                 return;
             }
 
-            eventComponent.Fire(this, new LoadDataTableSuccessEventArgs { DataTableAssetName = assetName, Duration = duration, UserData = userData });
+            eventComponent.Fire(this, new LoadDataTableSuccessEventArgs());
         }
 
         private void OnLoadAssetFailure(string assetName, LoadResourceStatus status, string errorMessage, object userData)
         {
             EventComponent eventComponent = UnityGameFramework.Runtime.GameEntry.GetComponent<EventComponent>();
-            eventComponent.Fire(this, new LoadDataTableFailureEventArgs { DataTableAssetName = assetName, ErrorMessage = errorMessage, UserData = userData });
+            eventComponent.Fire(this, new LoadDataTableFailureEventArgs { ErrorMessage = errorMessage });
         }
     }
 
@@ -165,20 +165,10 @@ namespace UnityGameFramework.Runtime
     {
         private readonly Dictionary<Type, DataTableBase> m_DataTables = new Dictionary<Type, DataTableBase>();
 
-        public bool HasDataTable<T>() where T : DataRowBase
-        {
-            return m_DataTables.ContainsKey(typeof(T));
-        }
-
         public IDataTable<T> GetDataTable<T>() where T : DataRowBase
         {
             DataTableBase dataTable;
             return m_DataTables.TryGetValue(typeof(T), out dataTable) ? (IDataTable<T>)dataTable : null;
-        }
-
-        public IDataTable<T> CreateDataTable<T>() where T : DataRowBase, new()
-        {
-            return (IDataTable<T>)CreateDataTable(typeof(T));
         }
 
         public DataTableBase CreateDataTable(Type dataRowType)
@@ -211,17 +201,8 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public string DataTableAssetName { get; internal set; }
-
-        public float Duration { get; internal set; }
-
-        public object UserData { get; internal set; }
-
         public override void Clear()
         {
-            DataTableAssetName = null;
-            Duration = 0f;
-            UserData = null;
         }
     }
 
@@ -237,17 +218,11 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public string DataTableAssetName { get; internal set; }
-
         public string ErrorMessage { get; internal set; }
-
-        public object UserData { get; internal set; }
 
         public override void Clear()
         {
-            DataTableAssetName = null;
             ErrorMessage = null;
-            UserData = null;
         }
     }
 }

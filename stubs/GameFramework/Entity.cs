@@ -208,7 +208,7 @@ namespace UnityGameFramework.Runtime
             if (free != null)
             {
                 m_FreeInstances.Remove(free);
-                ShowInstance(task, free, 0f);
+                ShowInstance(task, free);
                 return;
             }
 
@@ -241,11 +241,6 @@ namespace UnityGameFramework.Runtime
             }
 
             return childEntity.Parent;
-        }
-
-        public void HideEntity(int entityId)
-        {
-            HideEntity(entityId, null);
         }
 
         private void HideEntity(int entityId, object userData)
@@ -427,7 +422,7 @@ namespace UnityGameFramework.Runtime
                 entity.transform.SetParent(groupRoot);
             }
 
-            GameEntry.GetComponent<EventComponent>().Fire(this, new HideEntityCompleteEventArgs { EntityId = entity.Id, EntityAssetName = entity.EntityAssetName, UserData = userData });
+            GameEntry.GetComponent<EventComponent>().Fire(this, new HideEntityCompleteEventArgs());
             if (entity != null)
             {
                 entity.Logic.OnRecycle();
@@ -451,16 +446,16 @@ namespace UnityGameFramework.Runtime
                 entity = instance.AddComponent<Entity>();
             }
 
-            ShowInstance(task, entity, duration);
+            ShowInstance(task, entity);
         }
 
-        private void ShowInstance(ShowTask task, Entity entity, float duration)
+        private void ShowInstance(ShowTask task, Entity entity)
         {
             entity.transform.SetParent(m_EntityGroups[task.EntityGroupName]);
             entity.OnInit(task.EntityId, task.EntityAssetName, task.EntityGroupName, task.EntityLogicType, task.UserData);
             m_Entities.Add(task.EntityId, entity);
             entity.Logic.OnShow(task.UserData);
-            GameEntry.GetComponent<EventComponent>().Fire(this, new ShowEntitySuccessEventArgs { Entity = entity, EntityLogicType = task.EntityLogicType, Duration = duration, UserData = task.UserData });
+            GameEntry.GetComponent<EventComponent>().Fire(this, new ShowEntitySuccessEventArgs { Entity = entity, EntityLogicType = task.EntityLogicType, UserData = task.UserData });
         }
 
         private void OnLoadAssetFailure(string assetName, LoadResourceStatus status, string errorMessage, object userData)
@@ -472,7 +467,7 @@ namespace UnityGameFramework.Runtime
             }
 
             Log.Warning("Show entity failure, asset name '{0}', error message '{1}'.", assetName, errorMessage);
-            GameEntry.GetComponent<EventComponent>().Fire(this, new ShowEntityFailureEventArgs { EntityId = task.EntityId, EntityLogicType = task.EntityLogicType, EntityAssetName = assetName, EntityGroupName = task.EntityGroupName, ErrorMessage = errorMessage, UserData = task.UserData });
+            GameEntry.GetComponent<EventComponent>().Fire(this, new ShowEntityFailureEventArgs { ErrorMessage = errorMessage });
         }
     }
 
@@ -492,15 +487,12 @@ namespace UnityGameFramework.Runtime
 
         public Type EntityLogicType { get; internal set; }
 
-        public float Duration { get; internal set; }
-
         public object UserData { get; internal set; }
 
         public override void Clear()
         {
             Entity = null;
             EntityLogicType = null;
-            Duration = 0f;
             UserData = null;
         }
     }
@@ -517,26 +509,11 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public int EntityId { get; internal set; }
-
-        public Type EntityLogicType { get; internal set; }
-
-        public string EntityAssetName { get; internal set; }
-
-        public string EntityGroupName { get; internal set; }
-
         public string ErrorMessage { get; internal set; }
-
-        public object UserData { get; internal set; }
 
         public override void Clear()
         {
-            EntityId = 0;
-            EntityLogicType = null;
-            EntityAssetName = null;
-            EntityGroupName = null;
             ErrorMessage = null;
-            UserData = null;
         }
     }
 
@@ -552,17 +529,8 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public int EntityId { get; internal set; }
-
-        public string EntityAssetName { get; internal set; }
-
-        public object UserData { get; internal set; }
-
         public override void Clear()
         {
-            EntityId = 0;
-            EntityAssetName = null;
-            UserData = null;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for GameFramework's event system (GameFramework.Event.GameEventArgs, UnityGameFramework.Runtime.EventComponent): subscribe by id, Fire (delivered on the next frame), FireNow.
+// Stand-in for GameFramework's event system (GameFramework.Event.GameEventArgs, UnityGameFramework.Runtime.EventComponent): subscribe by id, Fire (delivered on the next frame).
 using System;
 using System.Collections.Generic;
 using GameFramework;
@@ -62,19 +62,6 @@ namespace UnityGameFramework.Runtime
             }
 
             m_Events.Add(new KeyValuePair<object, GameEventArgs>(sender, e));
-        }
-
-        /// <summary>
-        /// Runs the handlers at once.
-        /// </summary>
-        public void FireNow(object sender, GameEventArgs e)
-        {
-            if (e == null)
-            {
-                throw new GameFrameworkException("Event is invalid.");
-            }
-
-            HandleEvent(sender, e);
         }
 
         private void Update()

@@ -9,9 +9,7 @@ namespace GameFramework.Localization
 {
     public enum Language : byte
     {
-        Unspecified = 0,
-        ChineseSimplified,
-        English
+        ChineseSimplified
     }
 }
 
@@ -23,22 +21,13 @@ namespace UnityGameFramework.Runtime
         private Language m_Language = Language.ChineseSimplified;
 
         /// <summary>
-        /// The game's language (the dictionary path is formed from it); ChineseSimplified unless set.
+        /// The game's language (the dictionary path is formed from it): ChineseSimplified.
         /// </summary>
         public Language Language
         {
             get
             {
                 return m_Language;
-            }
-            set
-            {
-                if (value == Language.Unspecified)
-                {
-                    throw new GameFrameworkException("Language is invalid.");
-                }
-
-                m_Language = value;
             }
         }
 
@@ -112,16 +101,16 @@ namespace UnityGameFramework.Runtime
             UnityEngine.TextAsset textAsset = asset as UnityEngine.TextAsset;
             if (textAsset == null || !ParseData(textAsset.text))
             {
-                GameEntry.GetComponent<EventComponent>().Fire(this, new LoadDictionaryFailureEventArgs { DictionaryAssetName = assetName, ErrorMessage = Utility.Text.Format("Can not parse dictionary '{0}'.", assetName), UserData = userData });
+                GameEntry.GetComponent<EventComponent>().Fire(this, new LoadDictionaryFailureEventArgs { ErrorMessage = Utility.Text.Format("Can not parse dictionary '{0}'.", assetName) });
                 return;
             }
 
-            GameEntry.GetComponent<EventComponent>().Fire(this, new LoadDictionarySuccessEventArgs { DictionaryAssetName = assetName, Duration = duration, UserData = userData });
+            GameEntry.GetComponent<EventComponent>().Fire(this, new LoadDictionarySuccessEventArgs());
         }
 
         private void OnLoadAssetFailure(string assetName, LoadResourceStatus status, string errorMessage, object userData)
         {
-            GameEntry.GetComponent<EventComponent>().Fire(this, new LoadDictionaryFailureEventArgs { DictionaryAssetName = assetName, ErrorMessage = errorMessage, UserData = userData });
+            GameEntry.GetComponent<EventComponent>().Fire(this, new LoadDictionaryFailureEventArgs { ErrorMessage = errorMessage });
         }
     }
 
@@ -137,17 +126,8 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public string DictionaryAssetName { get; internal set; }
-
-        public float Duration { get; internal set; }
-
-        public object UserData { get; internal set; }
-
         public override void Clear()
         {
-            DictionaryAssetName = null;
-            Duration = 0f;
-            UserData = null;
         }
     }
 
@@ -163,17 +143,11 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public string DictionaryAssetName { get; internal set; }
-
         public string ErrorMessage { get; internal set; }
-
-        public object UserData { get; internal set; }
 
         public override void Clear()
         {
-            DictionaryAssetName = null;
             ErrorMessage = null;
-            UserData = null;
         }
     }
 }

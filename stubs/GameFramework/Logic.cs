@@ -28,10 +28,6 @@ namespace UnityGameFramework.Runtime
             {
                 return gameObject.name;
             }
-            set
-            {
-                gameObject.name = value;
-            }
         }
 
         public bool Available

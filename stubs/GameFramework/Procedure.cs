@@ -10,15 +10,6 @@ namespace GameFramework.Fsm
 {
     public interface IFsm<T> where T : class
     {
-        T Owner
-        {
-            get;
-        }
-
-        FsmState<T> CurrentState
-        {
-            get;
-        }
     }
 
     public abstract class FsmState<T> where T : class
@@ -54,22 +45,12 @@ namespace GameFramework.Fsm
 
     internal sealed class Fsm<T> : IFsm<T> where T : class
     {
-        private readonly T m_Owner;
         private readonly List<FsmState<T>> m_States;
         private FsmState<T> m_CurrentState = null;
 
-        public Fsm(T owner, List<FsmState<T>> states)
+        public Fsm(List<FsmState<T>> states)
         {
-            m_Owner = owner;
             m_States = states;
-        }
-
-        public T Owner
-        {
-            get
-            {
-                return m_Owner;
-            }
         }
 
         public FsmState<T> CurrentState
@@ -139,10 +120,6 @@ namespace GameFramework.Procedure
     public abstract class ProcedureBase : FsmState<IProcedureManager>
     {
     }
-
-    internal sealed class ProcedureManager : IProcedureManager
-    {
-    }
 }
 
 namespace UnityGameFramework.Runtime
@@ -207,7 +184,7 @@ namespace UnityGameFramework.Runtime
                 return;
             }
 
-            m_ProcedureFsm = new Fsm<IProcedureManager>(new ProcedureManager(), procedures);
+            m_ProcedureFsm = new Fsm<IProcedureManager>(procedures);
         }
 
         private void Update()

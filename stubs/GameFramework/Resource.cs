@@ -10,7 +10,6 @@ namespace GameFramework.Resource
 {
     public enum LoadResourceStatus
     {
-        Success = 0,
         NotExist
     }
 
@@ -96,13 +95,6 @@ namespace UnityGameFramework.Runtime
             }
 
             m_Tasks.Add(new LoadTask { AssetName = assetName, Callbacks = loadAssetCallbacks, UserData = userData, Frame = Time.frameCount, StartTime = Time.realtimeSinceStartup });
-        }
-
-        /// <summary>
-        /// Loaded assets are plain objects here; nothing to release.
-        /// </summary>
-        public void UnloadAsset(object asset)
-        {
         }
 
         private void Update()

@@ -19,7 +19,6 @@ namespace UnityGameFramework.Runtime
             public bool Unload;
             public object UserData;
             public int Frame;
-            public float StartTime;
         }
 
         private readonly List<string> m_LoadedSceneAssetNames = new List<string>();
@@ -66,7 +65,7 @@ namespace UnityGameFramework.Runtime
                 throw new GameFrameworkException(Utility.Text.Format("Scene asset '{0}' is already loaded, being loaded or being unloaded.", sceneAssetName));
             }
 
-            m_Tasks.Add(new SceneTask { SceneAssetName = sceneAssetName, UserData = userData, Frame = Time.frameCount, StartTime = Time.realtimeSinceStartup });
+            m_Tasks.Add(new SceneTask { SceneAssetName = sceneAssetName, UserData = userData, Frame = Time.frameCount });
         }
 
         public void UnloadScene(string sceneAssetName, object userData)
@@ -96,20 +95,20 @@ namespace UnityGameFramework.Runtime
                 {
                     SceneManager.UnloadSceneAsync(sceneName);
                     m_LoadedSceneAssetNames.Remove(task.SceneAssetName);
-                    eventComponent.Fire(this, new UnloadSceneSuccessEventArgs { SceneAssetName = task.SceneAssetName, UserData = task.UserData });
+                    eventComponent.Fire(this, new UnloadSceneSuccessEventArgs());
                 }
                 else if (SceneManager.HasScene(sceneName))
                 {
                     SceneManager.LoadScene(sceneName, LoadSceneMode.Additive);
                     m_LoadedSceneAssetNames.Add(task.SceneAssetName);
                     RefreshMainCamera();
-                    eventComponent.Fire(this, new LoadSceneSuccessEventArgs { SceneAssetName = task.SceneAssetName, Duration = Time.realtimeSinceStartup - task.StartTime, UserData = task.UserData });
+                    eventComponent.Fire(this, new LoadSceneSuccessEventArgs());
                 }
                 else
                 {
                     string errorMessage = Utility.Text.Format("Can not load scene '{0}': no such scene.", task.SceneAssetName);
                     Log.Warning(errorMessage);
-                    eventComponent.Fire(this, new LoadSceneFailureEventArgs { SceneAssetName = task.SceneAssetName, ErrorMessage = errorMessage, UserData = task.UserData });
+                    eventComponent.Fire(this, new LoadSceneFailureEventArgs { UserData = task.UserData });
                 }
             }
         }
@@ -127,17 +126,8 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public string SceneAssetName { get; internal set; }
-
-        public float Duration { get; internal set; }
-
-        public object UserData { get; internal set; }
-
         public override void Clear()
         {
-            SceneAssetName = null;
-            Duration = 0f;
-            UserData = null;
         }
     }
 
@@ -153,16 +143,10 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public string SceneAssetName { get; internal set; }
-
-        public string ErrorMessage { get; internal set; }
-
         public object UserData { get; internal set; }
 
         public override void Clear()
         {
-            SceneAssetName = null;
-            ErrorMessage = null;
             UserData = null;
         }
     }
@@ -225,14 +209,8 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public string SceneAssetName { get; internal set; }
-
-        public object UserData { get; internal set; }
-
         public override void Clear()
         {
-            SceneAssetName = null;
-            UserData = null;
         }
     }
 }

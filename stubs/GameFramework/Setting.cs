@@ -48,29 +48,10 @@ namespace UnityGameFramework.Runtime
             return Settings.ContainsKey(settingName);
         }
 
-        public void RemoveSetting(string settingName)
-        {
-            if (Settings.Remove(settingName))
-            {
-                Save();
-            }
-        }
-
         public void RemoveAllSettings()
         {
             Settings.Clear();
             Save();
-        }
-
-        public bool GetBool(string settingName, bool defaultValue)
-        {
-            string value;
-            return Settings.TryGetValue(settingName, out value) ? bool.Parse(value) : defaultValue;
-        }
-
-        public void SetBool(string settingName, bool value)
-        {
-            Set(settingName, value ? "True" : "False");
         }
 
         public int GetInt(string settingName, int defaultValue)
@@ -82,28 +63,6 @@ namespace UnityGameFramework.Runtime
         public void SetInt(string settingName, int value)
         {
             Set(settingName, value.ToString(CultureInfo.InvariantCulture));
-        }
-
-        public float GetFloat(string settingName, float defaultValue)
-        {
-            string value;
-            return Settings.TryGetValue(settingName, out value) ? float.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
-        }
-
-        public void SetFloat(string settingName, float value)
-        {
-            Set(settingName, value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
-        public string GetString(string settingName, string defaultValue)
-        {
-            string value;
-            return Settings.TryGetValue(settingName, out value) ? value : defaultValue;
-        }
-
-        public void SetString(string settingName, string value)
-        {
-            Set(settingName, value);
         }
 
         public T GetObject<T>(string settingName, T defaultObj)

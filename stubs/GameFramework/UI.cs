@@ -11,15 +11,6 @@ namespace GameFramework.UI
 {
     public interface IUIForm
     {
-        int SerialId
-        {
-            get;
-        }
-
-        string UIFormAssetName
-        {
-            get;
-        }
     }
 
     public interface IUIGroup
@@ -62,14 +53,6 @@ namespace UnityGameFramework.Runtime
             get
             {
                 return m_Name;
-            }
-        }
-
-        public int Depth
-        {
-            get
-            {
-                return m_Depth;
             }
         }
 
@@ -167,14 +150,6 @@ namespace UnityGameFramework.Runtime
             get
             {
                 return m_UIGroup;
-            }
-        }
-
-        public int DepthInUIGroup
-        {
-            get
-            {
-                return m_DepthInUIGroup;
             }
         }
 
@@ -420,7 +395,7 @@ namespace UnityGameFramework.Runtime
                 UIForm uiForm = free[free.Count - 1];
                 free.RemoveAt(free.Count - 1);
                 m_Loading.Remove(serialId);
-                OpenInstance(task, uiForm, false, 0f);
+                OpenInstance(task, uiForm, false);
                 return serialId;
             }
 
@@ -467,11 +442,10 @@ namespace UnityGameFramework.Runtime
                 throw new GameFrameworkException(Utility.Text.Format("UI group does not have UI form '{0}'.", uiForm.SerialId));
             }
 
-            int serialId = uiForm.SerialId;
             string uiFormAssetName = uiForm.UIFormAssetName;
             uiForm.OnClose(false, userData);
             uiGroup.Refresh();
-            GameEntry.GetComponent<EventComponent>().Fire(this, new CloseUIFormCompleteEventArgs { SerialId = serialId, UIFormAssetName = uiFormAssetName, UIGroup = uiGroup, UserData = userData });
+            GameEntry.GetComponent<EventComponent>().Fire(this, new CloseUIFormCompleteEventArgs());
             uiForm.OnRecycle();
             if (uiForm != null)
             {
@@ -536,11 +510,6 @@ namespace UnityGameFramework.Runtime
             return null;
         }
 
-        public bool IsLoadingUIForm(int serialId)
-        {
-            return m_Loading.ContainsKey(serialId);
-        }
-
         public bool IsLoadingUIForm(string uiFormAssetName)
         {
             foreach (OpenTask task in m_Loading.Values)
@@ -597,7 +566,7 @@ namespace UnityGameFramework.Runtime
             if (uiFormLogic == null)
             {
                 UnityEngine.Object.Destroy(instance);
-                FireOpenFailure(task, Utility.Text.Format("UI form '{0}' has no UI form logic.", assetName));
+                LogOpenFailure(task, Utility.Text.Format("UI form '{0}' has no UI form logic.", assetName));
                 return;
             }
 
@@ -608,10 +577,10 @@ namespace UnityGameFramework.Runtime
             }
 
             uiForm.OnInit(task.SerialId, task.UIFormAssetName, task.UIGroup, task.PauseCoveredUIForm, true, uiFormLogic, task.UserData);
-            OpenInstance(task, uiForm, true, duration);
+            OpenInstance(task, uiForm, true);
         }
 
-        private void OpenInstance(OpenTask task, UIForm uiForm, bool initialized, float duration)
+        private void OpenInstance(OpenTask task, UIForm uiForm, bool initialized)
         {
             if (!initialized)
             {
@@ -624,7 +593,6 @@ namespace UnityGameFramework.Runtime
             task.UIGroup.UIForms.Add(uiForm);
             uiForm.OnOpen(task.UserData);
             task.UIGroup.Refresh();
-            GameEntry.GetComponent<EventComponent>().Fire(this, new OpenUIFormSuccessEventArgs { UIForm = uiForm, Duration = duration, UserData = task.UserData });
         }
 
         private void OnLoadAssetFailure(string assetName, LoadResourceStatus status, string errorMessage, object userData)
@@ -632,14 +600,13 @@ namespace UnityGameFramework.Runtime
             OpenTask task = (OpenTask)userData;
             if (m_Loading.Remove(task.SerialId))
             {
-                FireOpenFailure(task, errorMessage);
+                LogOpenFailure(task, errorMessage);
             }
         }
 
-        private void FireOpenFailure(OpenTask task, string errorMessage)
+        private void LogOpenFailure(OpenTask task, string errorMessage)
         {
             Log.Warning("Open UI form failure, asset name '{0}', error message '{1}'.", task.UIFormAssetName, errorMessage);
-            GameEntry.GetComponent<EventComponent>().Fire(this, new OpenUIFormFailureEventArgs { SerialId = task.SerialId, UIFormAssetName = task.UIFormAssetName, UIGroupName = task.UIGroup.Name, ErrorMessage = errorMessage, UserData = task.UserData });
         }
 
         internal static Type FindType(string typeName)
@@ -657,64 +624,6 @@ namespace UnityGameFramework.Runtime
         }
     }
 
-    public sealed class OpenUIFormSuccessEventArgs : GameFramework.Event.GameEventArgs
-    {
-        public static readonly int EventId = typeof(OpenUIFormSuccessEventArgs).GetHashCode();
-
-        public override int Id
-        {
-            get
-            {
-                return EventId;
-            }
-        }
-
-        public UIForm UIForm { get; internal set; }
-
-        public float Duration { get; internal set; }
-
-        public object UserData { get; internal set; }
-
-        public override void Clear()
-        {
-            UIForm = null;
-            Duration = 0f;
-            UserData = null;
-        }
-    }
-
-    public sealed class OpenUIFormFailureEventArgs : GameFramework.Event.GameEventArgs
-    {
-        public static readonly int EventId = typeof(OpenUIFormFailureEventArgs).GetHashCode();
-
-        public override int Id
-        {
-            get
-            {
-                return EventId;
-            }
-        }
-
-        public int SerialId { get; internal set; }
-
-        public string UIFormAssetName { get; internal set; }
-
-        public string UIGroupName { get; internal set; }
-
-        public string ErrorMessage { get; internal set; }
-
-        public object UserData { get; internal set; }
-
-        public override void Clear()
-        {
-            SerialId = 0;
-            UIFormAssetName = null;
-            UIGroupName = null;
-            ErrorMessage = null;
-            UserData = null;
-        }
-    }
-
     public sealed class CloseUIFormCompleteEventArgs : GameFramework.Event.GameEventArgs
     {
         public static readonly int EventId = typeof(CloseUIFormCompleteEventArgs).GetHashCode();
@@ -727,20 +636,8 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public int SerialId { get; internal set; }
-
-        public string UIFormAssetName { get; internal set; }
-
-        public IUIGroup UIGroup { get; internal set; }
-
-        public object UserData { get; internal set; }
-
         public override void Clear()
         {
-            SerialId = 0;
-            UIFormAssetName = null;
-            UIGroup = null;
-            UserData = null;
         }
     }
 }

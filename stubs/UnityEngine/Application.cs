@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Application and Resources (Unity engine): the project's Assets folder and the data folder
-// (stand-in setters Application.SetProjectRoot / SetPersistentDataPath).
+// (stand-in setter Application.SetPersistentDataPath).
 using System;
 using System.IO;
 
@@ -21,11 +21,6 @@ namespace UnityEngine
                 }
                 return s_ProjectRoot;
             }
-        }
-
-        public static void SetProjectRoot(string path)
-        {
-            s_ProjectRoot = Path.GetFullPath(path);
         }
 
         public static void SetPersistentDataPath(string path)

@@ -221,23 +221,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void EnabledChanged(Behaviour b)
-        {
-            MonoBehaviour mb = b as MonoBehaviour;
-            if (mb == null || !b.gameObject.activeInHierarchy)
-            {
-                return;
-            }
-            if (b.m_Enabled)
-            {
-                Wake(mb);
-            }
-            else
-            {
-                Disable(mb);
-            }
-        }
-
         // ---- destroy ----
 
         internal static void QueueDestroy(Object obj)
@@ -343,7 +326,7 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static int frameCount { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
 
         public static float realtimeSinceStartup
         {

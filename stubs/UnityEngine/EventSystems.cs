@@ -44,12 +44,12 @@ namespace UnityEngine.EventSystems
 
         public Vector2 position { get; set; }
 
-        public RaycastResult pointerCurrentRaycast { get; set; }
+        public RaycastResult pointerCurrentRaycast { get; }
     }
 
     public partial struct RaycastResult
     {
-        public GameObject gameObject { get; set; }
+        public GameObject gameObject { get; }
     }
 
     public static partial class ExecuteEvents

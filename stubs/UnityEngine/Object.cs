@@ -442,12 +442,6 @@ namespace UnityEngine
             set { m_GameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
         public T GetComponent<T>()
         {
             return m_GameObject.GetComponent<T>();
@@ -477,18 +471,6 @@ namespace UnityEngine
         public bool enabled
         {
             get { return m_Enabled; }
-            set
-            {
-                if (m_Enabled == value)
-                {
-                    return;
-                }
-                m_Enabled = value;
-                if (m_GameObject != null && m_GameObject.InScene)
-                {
-                    EngineLoop.EnabledChanged(this);
-                }
-            }
         }
 
         internal bool isActiveAndEnabled

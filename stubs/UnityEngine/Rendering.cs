@@ -71,7 +71,6 @@ namespace UnityEngine
                 }
                 return m_Materials[0];
             }
-            set { m_Materials = new[] { value }; }
         }
 
         public Material[] materials
@@ -252,7 +251,6 @@ namespace UnityEngine
 
     public enum FogMode
     {
-        Linear = 1,
         Exponential = 2,
         ExponentialSquared = 3
     }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.SceneManagement (Unity engine): Scene and SceneManager. Scenes are not files: a scene
-// loads only when a builder was registered for its name (stand-in API SceneManager.RegisterScene/HasScene/ClearRegistered).
+// loads only when a builder was registered for its name (stand-in API SceneManager.RegisterScene/HasScene).
 using System;
 using System.Collections.Generic;
 
@@ -78,12 +78,6 @@ namespace UnityEngine.SceneManagement
         public static bool HasScene(string sceneName)
         {
             return s_Builders.ContainsKey(sceneName);
-        }
-
-        /// <summary>Stand-in API: forgets every registered scene builder.</summary>
-        public static void ClearRegistered()
-        {
-            s_Builders.Clear();
         }
 
         public static Scene GetActiveScene()

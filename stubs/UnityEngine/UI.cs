@@ -47,7 +47,7 @@ namespace UnityEngine.UI
     [NeedsRectTransform]
     public partial class Selectable : MonoBehaviour
     {
-        public bool interactable { get; set; } = true;
+        public bool interactable { get; } = true;
     }
 
     public partial class Button : Selectable, IPointerClickHandler
@@ -56,7 +56,7 @@ namespace UnityEngine.UI
         {
         }
 
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
         public void OnPointerClick(PointerEventData eventData)
         {
@@ -82,18 +82,6 @@ namespace UnityEngine.UI
         private float m_Value;
         private float m_MinValue;
         private float m_MaxValue = 1f;
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; this.value = m_Value; }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; this.value = m_Value; }
-        }
 
         public float value
         {

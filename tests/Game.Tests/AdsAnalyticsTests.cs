@@ -1,4 +1,4 @@
-// J14 ads and J15 analytics, through the launch scene the launcher builds.
+// Ads and analytics, through the launch scene the launcher builds.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// J19 the SDK's per-game cache file, J20 the SDK's timers on the frame loop.
+// The SDK's per-game cache file, and the SDK's timers on the frame loop.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// J8 Gates and pickups: scene pieces built in a level (LevelFixture), touched by the player (its OnTriggerEnter and
+// Gates and pickups: scene pieces built in a level (LevelFixture), touched by the player (its OnTriggerEnter and
 // the piece's own), leave the bag count, diamonds or state their classes say.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Home screen jobs through HomeForm as the game opens it: settings panel (J2), hidden taps (J3), links (J6).
+// Home screen through HomeForm as the game opens it: settings panel, hidden taps, links.
 using System.IO;
 using System.Linq;
 using EvdeRia;

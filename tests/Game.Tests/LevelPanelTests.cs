@@ -1,4 +1,4 @@
-// Level panel (J4): GMForm opened from home by five taps on thameNext.
+// Level panel: GMForm opened from home by five taps on thameNext.
 using System.Linq;
 using EvdeRia;
 using Xunit;

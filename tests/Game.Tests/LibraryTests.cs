@@ -1,4 +1,4 @@
-// J21: the library calls give the results their comments describe.
+// The library calls give the results their comments describe.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

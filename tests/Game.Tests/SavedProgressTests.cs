@@ -1,4 +1,4 @@
-// Saved progress (J17): the "Setting.User" round trip through the data folder's settings file, and the
+// Saved progress: the "Setting.User" round trip through the data folder's settings file, and the
 // date component's first login of a day.
 using System.Linq;
 using Xunit;

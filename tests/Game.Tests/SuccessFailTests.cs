@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// J10 (success form, loading form, next level) and J11 (fail form: retry, video skip, no video).
+    /// Success (success form, loading form, next level) and fail (fail form: retry, video skip, no video).
     /// </summary>
     public class SuccessFailTests
     {

@@ -1,4 +1,4 @@
-// J16 user SDK bridge and reports, J18 native vibrations and toasts.
+// User SDK bridge and reports; native vibrations and toasts.
 using System;
 using System.Collections.Generic;
 using System.Linq;

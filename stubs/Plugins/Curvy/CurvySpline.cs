@@ -35,18 +35,6 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        /// <summary>Adds control points (as child objects at these world positions).</summary>
-        public void Add(params Vector3[] controlPoints)
-        {
-            foreach (var p in controlPoints)
-            {
-                var cp = new GameObject("CP" + transform.childCount);
-                cp.transform.SetParent(transform, false);
-                cp.transform.position = p;
-            }
-            m_Dirty = true;
-        }
-
         /// <summary>Re-reads the control points from the child transforms.</summary>
         public void Refresh()
         {

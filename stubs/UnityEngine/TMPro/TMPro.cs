@@ -39,11 +39,11 @@ namespace TMPro
         {
         }
 
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        public SubmitEvent onEndEdit { get; } = new SubmitEvent();
 
-        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
 
-        public SelectionEvent onSelect { get; set; } = new SelectionEvent();
+        public SelectionEvent onSelect { get; } = new SelectionEvent();
 
         public string text
         {
@@ -71,7 +71,7 @@ namespace TMPro
 
     public partial class TMP_FontAsset : ScriptableObject
     {
-        public List<TMP_FontAsset> fallbackFontAssetTable { get; set; } = new List<TMP_FontAsset>();
+        public List<TMP_FontAsset> fallbackFontAssetTable { get; } = new List<TMP_FontAsset>();
 
         public void ClearFontAssetData()
         {
