@@ -89,8 +89,6 @@ namespace UnityEngine
     public sealed partial class RequireComponent : Attribute
     {
         internal readonly Type m_Type0;
-        internal readonly Type m_Type1;
-        internal readonly Type m_Type2;
 
         public RequireComponent(Type requiredComponent)
         {

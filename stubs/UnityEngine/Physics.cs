@@ -48,22 +48,17 @@ namespace UnityEngine
     {
         public bool isKinematic { get; set; }
 
-        private bool m_Sleeping;
-
         public void Sleep()
         {
-            m_Sleeping = true;
         }
 
         public void WakeUp()
         {
-            m_Sleeping = false;
         }
 
-        // Plain stand-in: nothing is simulated, the force only wakes the body.
+        // Plain stand-in: nothing is simulated.
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            m_Sleeping = false;
         }
     }
 

@@ -80,13 +80,11 @@ namespace UnityEngine.UI
     public partial class Slider : Selectable
     {
         private float m_Value;
-        private float m_MinValue;
-        private float m_MaxValue = 1f;
 
         public float value
         {
             get { return m_Value; }
-            set { m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); }
+            set { m_Value = Mathf.Clamp(value, 0f, 1f); }
         }
     }
 }
