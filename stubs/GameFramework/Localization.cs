@@ -18,7 +18,6 @@ namespace UnityGameFramework.Runtime
     public sealed class LocalizationComponent : GameFrameworkComponent
     {
         private readonly Dictionary<string, string> m_Dictionary = new Dictionary<string, string>();
-        private Language m_Language = Language.ChineseSimplified;
 
         /// <summary>
         /// The game's language (the dictionary path is formed from it): ChineseSimplified.
@@ -27,7 +26,7 @@ namespace UnityGameFramework.Runtime
         {
             get
             {
-                return m_Language;
+                return Language.ChineseSimplified;
             }
         }
 
