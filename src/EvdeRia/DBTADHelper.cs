@@ -23,6 +23,8 @@ namespace EvdeRia
 
             // The SDK is initialised only after the base splash handling runs, so the splash
             // request comes before the SDK setup call.
+            NORROTIX.AdsManager.Instance.AdsCallBack -= Instance_AdsCallBack;
+            NORROTIX.AdsManager.Instance.AdsCallBack += Instance_AdsCallBack;
             NORROTIX.AdsManager.Instance.InitAdsSdk(true, true, true, true);
         }
 
@@ -42,8 +44,8 @@ namespace EvdeRia
         public override void ShowBanner(ADBannerPlace aDBannerPlace = ADBannerPlace.Bottom, ADResultCallbacks aDResultCallbacks = null, string tag = "")
         {
             base.ShowBanner(aDBannerPlace, aDResultCallbacks, tag);
-            // Subscribes on every show and unsubscribes on the first callback received. Two shows
-            // before any callback add the handler twice, so one SDK event runs it twice.
+            // One subscription at most, kept for the show, close and click events that follow.
+            NORROTIX.AdsManager.Instance.AdsCallBack -= Instance_AdsCallBack;
             NORROTIX.AdsManager.Instance.AdsCallBack += Instance_AdsCallBack;
             NORROTIX.AdsManager.Instance.ShowBanner((int)(aDBannerPlace));
         }
@@ -52,8 +54,8 @@ namespace EvdeRia
         {
             base.ShowInterstitial(aDResultCallbacks, tag);
 
-            // Shares the single AdsCallBack handler with banner and splash. Whichever ad's
-            // callback arrives first removes the subscription for all of them.
+            // Shares the single AdsCallBack handler with banner and splash.
+            NORROTIX.AdsManager.Instance.AdsCallBack -= Instance_AdsCallBack;
             NORROTIX.AdsManager.Instance.AdsCallBack += Instance_AdsCallBack;
             NORROTIX.AdsManager.Instance.ShowInters();
         }
@@ -85,9 +87,6 @@ namespace EvdeRia
 
         private void Instance_AdsCallBack(string obj, NORROTIX.EAdsCallBack arg2)
         {
-            // The handler detaches after any single event. After a show event, a later close or
-            // click for the same ad is only delivered if a new show call subscribes again.
-            NORROTIX.AdsManager.Instance.AdsCallBack -= Instance_AdsCallBack;
             ADResult result = ParseData(obj, "");
             switch (arg2)
             {

@@ -43,6 +43,7 @@ namespace EvdeRia
             MLADAction = MLADAction.Undefined;
             ADResult = null;
             SDKPlatform = "";
+            ADScene = "";
         }
     }
 }

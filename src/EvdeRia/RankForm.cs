@@ -66,14 +66,15 @@ namespace EvdeRia
             // Must be read before SetRankIndex below changes the stored rank. It returns -1 if the
             // rank is not in the list, and then the loop below breaks at once.
             int oldIndex = GetMyIndexOnList();
-            int newIndex = 0;
-            int targetRankIndex = 0;
-            // The list is ordered from best score down, so the first row the new score beats marks
-            // the new place. If no row is beaten, newIndex and the rank both stay 0.
+            int newIndex = oldIndex;
+            int targetRankIndex = GameEntry.User.GetRankIndex();
+            // The list is ordered from best score down, so the first row the new score reaches marks
+            // the new place; the player's own row counts, so a run without points keeps it. If no
+            // row is reached, the place and the rank stay as they were.
             for (int i = 0; i < rankCellDatas.Length; i++)
             {
                 var item = rankCellDatas[i];
-                if (GameEntry.User.GetRankScore() > item.Score)
+                if (GameEntry.User.GetRankScore() >= item.Score)
                 {
                     newIndex = i;
                     targetRankIndex = item.RankIndex;

@@ -153,12 +153,14 @@ namespace Prisaza
 
             }
 
-            // Only rewarded video is timed: from Show to Close.
+            // Only rewarded video is timed: from Show to Close. Its Show is sent once, at Close,
+            // with the duration.
             if (ade.MLADType == EvdeRia.MLADType.RewardedVideo)
             {
                 if (ade.MLADAction == EvdeRia.MLADAction.Show)
                 {
                     GameAnalytics.StartTimer(currentRewardVideoTag);
+                    return;
                 }
 
                 if (ade.MLADAction == EvdeRia.MLADAction.Close)

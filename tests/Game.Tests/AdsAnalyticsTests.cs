@@ -20,14 +20,21 @@ namespace Game.Tests
         public void BannerInterstitialsAndRewardedVideoGoThroughTheSdkAndReachAnalytics()
         {
             GameHarness.Start();
+            Assert.True(Logged("[GameAnalytics] ad:Show:Video:DBT:"));
             GameHarness.Run("wait 8", "key N");
             Assert.True(Logged("NORROTIXPlug.showBanner(0)"));
             Assert.True(Logged("[GameAnalytics] ad:Show:Banner:DBT:"));
             Assert.True(Logged("[GameAnalytics] ad:Show:Interstitial:DBT:Game_Success"));
             GameHarness.Run("key R");
             Assert.True(Logged("[GameAnalytics] ad:Show:Interstitial:DBT:Game_Fail"));
+            ADResult closed = null;
+            GameEntry.AD.ShowInterstitial(new ADResultCallbacks(r => closed = r), "Test_Inter");
+            GameHarness.Run("wait 0.1");
+            Assert.Equal("Test_Inter", closed.Scene);
 
+            // A rewarded video's Show only starts the timer; it is sent once, at Close.
             ADResult result = null;
+            GameEntry.Event.Fire(this, new MLADEvent(MLADType.RewardedVideo, MLADAction.Show, new ADResult(0, "", -1, "Test_Video"), "Test_Video"));
             Assert.True(GameEntry.AD.PlayVideo(new ADResultCallbacks(r => result = r), "Test_Video"));
             Assert.Null(result);
             GameHarness.Run("wait 0.1");
@@ -35,6 +42,7 @@ namespace Game.Tests
             Assert.Equal(0, result.Code);
             Assert.Equal("Test_Video", result.Scene);
             Assert.True(Logged("[GameAnalytics] ad:RewardReceived:RewardedVideo:DBT:Test_Video"));
+            Assert.Single(Debug.Lines, line => line.Contains("ad:Show:RewardedVideo:DBT:Test_Video"));
 
             // The next video is still loading: no callback, a FailedShow event instead.
             result = null;

@@ -39,6 +39,13 @@ namespace Game.Tests
             GameHarness.Run("wait 6", "click retryBtn");
             Assert.False(GameHarness.IsOpen("RankForm"));
             Assert.Equal(2, user.Data.GameCountFromNowOn);
+
+            // A run without points keeps the place.
+            int rank = user.GetRankIndex();
+            EvdeRia.GameEntry.GameData.PlayerDiamondThisTime = 0;
+            EvdeRia.GameEntry.UI.OpenUIForm(UIFormId.RankForm);
+            GameHarness.Run("wait 6");
+            Assert.Equal(rank, user.GetRankIndex());
         }
 
         [Fact]
