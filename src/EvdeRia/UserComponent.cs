@@ -247,7 +247,7 @@ namespace EvdeRia
         }
         /// <summary>
         /// Skips seeding when the stored count already equals the table's row count. Otherwise it
-        /// upserts every row, which resets stored unlock state to the table defaults.
+        /// adds the rows not stored yet, with the table defaults; stored items keep their state.
         /// </summary>
         private void InitBagSkinInfo()
         {
@@ -256,6 +256,8 @@ namespace EvdeRia
                 return;
             for (int i = 0; i < dataRows.Length; i++)
             {
+                if (userSetting.BagSkinInfo.Exists(a => a.Id == dataRows[i].Id))
+                    continue;
                 GetItemSettingNormal(dataRows[i], out var item);
                 BagSkinInfoItem = item;
             }
@@ -268,6 +270,8 @@ namespace EvdeRia
                 return;
             for (int i = 0; i < skinDataRows.Length; i++)
             {
+                if (userSetting.PlayerSkinInfo.Exists(a => a.Id == skinDataRows[i].Id))
+                    continue;
                 GetItemSettingNormal(skinDataRows[i], out var item);
                 PlayerSkinInfoItem = item;
             }
@@ -276,7 +280,7 @@ namespace EvdeRia
         {
             get
             {
-                return GetUser().PlayerSkinInfo;
+                return userSetting.PlayerSkinInfo;
             }
 
             set
@@ -289,7 +293,7 @@ namespace EvdeRia
         {
             get
             {
-                return GetUser().BagSkinInfo;
+                return userSetting.BagSkinInfo;
             }
 
             set

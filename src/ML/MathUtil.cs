@@ -148,7 +148,7 @@ namespace ML
             //当前数值绝对值小于1000 * 1000 * 1000 * 1000
             if (System.Math.Abs(data) < System.Math.Pow(unitDifference, 4))
             {
-                unit = "亿";
+                unit = "十亿";
                 return System.Math.Round(data / System.Math.Pow(unitDifference, 3), decimalPlaces);
             }
 

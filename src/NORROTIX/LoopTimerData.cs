@@ -81,7 +81,7 @@ namespace NORROTIX
                     return;
                 }
                 Timer += realElapseSeconds;
-                TotalTime += elapseSeconds;
+                TotalTime += realElapseSeconds;
             }
         }
         /// <summary>

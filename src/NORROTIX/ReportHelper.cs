@@ -1,4 +1,6 @@
 using System.Text;
+using System.Text.Encodings.Web;
+using System.Text.Json;
 
 namespace NORROTIX
 {
@@ -7,7 +9,7 @@ namespace NORROTIX
         private static StringBuilder stringBuilder=new StringBuilder();
         /// <summary>
         /// Builds one flat JSON object from every public property of obj, with all values written
-        /// as strings. A null obj gives an empty string, not "{}".
+        /// as escaped JSON strings. A null obj gives an empty string, not "{}".
         /// </summary>
         public static string ToNewReportJsonProperties<T>(T obj) where T:NewReportJsonProperties
         {
@@ -25,7 +27,7 @@ namespace NORROTIX
                     // always appear.
                     if (!string.IsNullOrEmpty(value))
                     {
-                        stringBuilder.Append($"\"{prop.Name}\":\"{value}\"");
+                        stringBuilder.Append($"\"{prop.Name}\":\"{JsonEncodedText.Encode(value, JavaScriptEncoder.UnsafeRelaxedJsonEscaping).Value}\"");
                         if (i < props.Length-1)
                         {
                             stringBuilder.Append(",");

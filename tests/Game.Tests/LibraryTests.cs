@@ -43,7 +43,7 @@ namespace Game.Tests
             var cases = new (double data, int places, double value, string unit)[]
             {
                 (999.456, 2, 999.46, ""), (1234, 2, 1.23, "千"), (-1500, 1, -1.5, "千"), (2500000, 2, 2.5, "百万"),
-                (3e9, 0, 3, "亿"), (4.2e12, 1, 4.2, "T"),
+                (3e9, 0, 3, "十亿"), (4.2e12, 1, 4.2, "T"),
             };
             foreach (var c in cases)
             {

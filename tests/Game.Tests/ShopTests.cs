@@ -79,6 +79,16 @@ namespace Game.Tests
             Assert.Equal(1000, User.GetPlayerIdSelected());
             Press(1003);
             Assert.Equal(1000, User.GetPlayerIdSelected());
+
+            // An item changed in the listed data is what Save keeps; a table row not stored yet is
+            // added on the next launch without relocking the bought skin.
+            User.PlayerSkinInfo.Single(item => item.Id == 1003).UnlockProgress = 50;
+            User.PlayerSkinInfo.RemoveAll(item => item.Id == 1001);
+            User.Save();
+            GameHarness.Start(GameHarness.DataFolder);
+            Assert.True(Unlocked(1002));
+            Assert.Equal(50, User.PlayerSkinInfo.Single(item => item.Id == 1003).UnlockProgress);
+            Assert.Contains(User.PlayerSkinInfo, item => item.Id == 1001);
         }
 
         [Fact]

@@ -92,6 +92,8 @@ namespace Game.Tests
             Assert.Equal("{\"_duration\":\"0\"}", ReportHelper.ToNewReportJsonProperties(Activator.CreateInstance<gaming>()));
             Assert.Equal("{}", ReportHelper.ToNewReportJsonProperties(Activator.CreateInstance<start>()));
             Assert.Equal("", ReportHelper.ToNewReportJsonProperties<start>(null));
+            report.game_name = "包 \"1\" \\ 2\n";
+            Assert.Equal(report.game_name, (string)JsonMapper.ToObject(ReportHelper.ToNewReportJsonProperties(report))["game_name"]);
         }
 
         [Fact]

@@ -104,6 +104,7 @@ namespace ML.Fsm
                 state.Value.OnDestroy(Owner, this);
             }
 
+            CurrentState = null;
             m_States.Clear();
             m_GlobalStates.Clear();
             m_Data.Clear();
