@@ -270,6 +270,7 @@ public class CameraFollower : MonoBehaviour
 
         targetPointPos.y = 1.32f;
         targetPointPos.z = -2.08f;
+        scaleTargetPointPos = targetPointPos;
      
         hRotate = Quaternion.Euler(targetHRotateEuler.x, targetHRotateEuler.y, targetHRotateEuler.z);
     }

@@ -113,6 +113,15 @@ namespace EvdeRia
             }
         }
 
+        private void OnEnable()
+        {
+            // Starts the step loop again when the object is enabled after Start has run.
+            if (dynamicStairs != null)
+            {
+                StartCoroutine(UpdateActiveItem());
+            }
+        }
+
         private void OnDisable()
         {
             // Ends the endless step loop when the object is disabled.

@@ -58,7 +58,6 @@ namespace EvdeRia
 
             LeanTouch.OnFingerDown += LeanTouch_OnFingerDown;
             GameEntry.Event.Subscribe(UserDataChangedEvent.EventId, OnUserDataChanged);
-            // This UI event is not unsubscribed in Shutdown.
             GameEntry.Event.Subscribe(CloseUIFormCompleteEventArgs.EventId, OnUIFormClosed);
         }
 
@@ -123,6 +122,7 @@ namespace EvdeRia
             LeanTouch.OnFingerDown -= LeanTouch_OnFingerDown;
 
             GameEntry.Event.Unsubscribe(UserDataChangedEvent.EventId, OnUserDataChanged);
+            GameEntry.Event.Unsubscribe(CloseUIFormCompleteEventArgs.EventId, OnUIFormClosed);
         }
 
 

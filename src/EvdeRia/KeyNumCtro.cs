@@ -22,11 +22,12 @@ namespace EvdeRia
 
         public void SetKeyNum( int keynum )
         {
-            // Builds the list lazily if SetKeyNum runs before Awake.
+            // Builds the list lazily if SetKeyNum runs before Awake, which is while the object is
+            // inactive, so inactive children are taken too.
             if (keyTranform == null)
             {
                 keyTranform = new List<Transform>();
-                Transform[] temp = transform.GetComponentsInChildren<Transform>();
+                Transform[] temp = transform.GetComponentsInChildren<Transform>(true);
                 keyTranform.AddRange(temp);
                 keyTranform.RemoveAt(0);
             }

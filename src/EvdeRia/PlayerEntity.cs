@@ -94,6 +94,7 @@ namespace EvdeRia
             var skinned = partEntity.gameObject.GetComponentInChildren<SkinnedMeshRenderer>();
             if (null == skinned)
             {
+                Destroy(dressedGameObject);
                 GameEntry.Entity.HideEntity(partEntity);
                 return;
             }
@@ -104,22 +105,25 @@ namespace EvdeRia
             if (spring)
             {
                 var mySpring = gameObject.GetOrAddComponent<SpringManager>();
-                mySpring.springBones = new SpringBone[spring.springBones.Length];
+                // The spring bones of the parts already worn stay, and each bone is listed once.
+                var springBones = new List<SpringBone>(mySpring.springBones ?? new SpringBone[0]);
                 for (int i = 0; i < spring.springBones.Length; i++)
                 {
                     var name = spring.springBones[i].child.name;
-                    // Spring bones are rebuilt on the matching bones of this skeleton. A slot with
-                    // no name match is left null.
+                    // Spring bones are rebuilt on the matching bones of this skeleton. A bone with
+                    // no name match is skipped.
                     foreach (var targetBone in TargetBones)
                     {
                         if (targetBone.name == name)
                         {
                             var springBone = targetBone.parent.gameObject.GetOrAddComponent<SpringBone>();
                             springBone.child = targetBone.transform;
-                            mySpring.springBones[i] = springBone;
+                            if (!springBones.Contains(springBone))
+                                springBones.Add(springBone);
                         }
                     }
                 }
+                mySpring.springBones = springBones.ToArray();
             }
 
             var finalBones = new List<Transform>();
@@ -415,7 +419,7 @@ namespace EvdeRia
 
         public ShoppingBagEntityData ShowShoppingBag(int bagId, int index = 0, bool special = false, string keyName = null,ChangeBagCountWay changeBagCountWay=ChangeBagCountWay.None)
         {
-            var entityData = CreateShoppingBagDataOfIndex(index , keyName, bagId,special,ChangeBagCountWay.None);
+            var entityData = CreateShoppingBagDataOfIndex(index , keyName, bagId,special,changeBagCountWay);
             return Internal_ShowShoppingBagEntity(entityData);
         }
 

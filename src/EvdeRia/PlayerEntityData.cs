@@ -81,7 +81,7 @@ namespace EvdeRia
             for (int i = 0, count = charator.PartIdCount; i < count; i++)
             {
                 var partId= charator.GetPartIdAt(i);
-                GameEntry.PlayerPart.GetDataById(partId);
+                LoadPartAsset(partId);
             }
         }
 

@@ -18,6 +18,7 @@ namespace EvdeRia
 
 	    protected Renderer mrenderer;
 	    private Texture originalTex;
+	    private Coroutine convertToDiamond;
 	    protected override void OnInit(object userData)
 	    {
 		    base.OnInit(userData);
@@ -135,6 +136,10 @@ namespace EvdeRia
 		    
 		   transform.parent = orignalParent;
 		  StopAllCoroutines();
+		  if (convertToDiamond != null)
+		  {
+			  Game.instance.StopCoroutine(convertToDiamond);
+		  }
 	    }
 
 
@@ -195,9 +200,9 @@ namespace EvdeRia
 		    dir.z = z;
 		    cacheedRigidbody.WakeUp();
 		    cacheedRigidbody.AddForce(dir*10f,ForceMode.Impulse);
-		    // Runs on Game, not on this entity, so the coroutine keeps going after this object's
-		    // coroutines are stopped.
-		    Game.instance.StartCoroutine(IEConvertToDiamond());
+		    // Runs on Game, not on this entity, so the coroutine keeps going while the bag is
+		    // invisible; OnHide stops it.
+		    convertToDiamond = Game.instance.StartCoroutine(IEConvertToDiamond());
 	    }
 	    
 	    #endregion

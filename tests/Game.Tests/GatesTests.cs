@@ -107,6 +107,14 @@ namespace Game.Tests
             Tick(0.1f);
             Assert.Equal(player.CurrentShoppingBagScore, Bags(player).Count);
             Assert.True(pieces.Last().Item1.GetComponent<RayFire.RayfireRigid>().demolished);
+
+            // A flying bag hidden before it turns into diamonds leaves alone the bag its instance shows next.
+            ShoppingBagEntity flying = Bags(player).Last();
+            player.FlyAllShoppingBagOnly();
+            GameEntry.Entity.HideEntity(flying);
+            player.ShowShoppingBagMulti(1);
+            Tick(3f);
+            Assert.All(Bags(player), bag => Assert.NotNull(bag));
         }
 
         [Fact]
@@ -248,6 +256,11 @@ namespace Game.Tests
             Assert.Equal(3f, VectorOf(stairsMesh).w - scroll, 1);
             // The dynamic stair shows or hides a step every half second.
             var shown = new HashSet<int>();
+            Assert.True(LevelFixture.TickUntil(() => shown.Add(dynamicStairs.GetComponentsInChildren<DynamicStairs>().Length) && shown.Count > 1, 3f));
+            // Disabled and enabled again, it goes on stepping.
+            dynamicStairs.SetActive(false);
+            dynamicStairs.SetActive(true);
+            shown.Clear();
             Assert.True(LevelFixture.TickUntil(() => shown.Add(dynamicStairs.GetComponentsInChildren<DynamicStairs>().Length) && shown.Count > 1, 3f));
             Assert.Equal(180f, flag.transform.FindChildByChild("LeftFlags1").localEulerAngles.z, 2);
             Assert.Equal(0f, flag.transform.FindChildByChild("RightFlags1").localEulerAngles.z, 2);
