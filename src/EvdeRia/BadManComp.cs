@@ -26,7 +26,7 @@ void Awake()
     // Launch speeds are rolled once per bystander, so each one flies differently when hit.
     jumpSpeed = GameFramework.Utility.Random.GetRandom(5,25);
     moveSpeedz = GameFramework.Utility.Random.GetRandom(2, 6);
-    moveSpeedx = GameFramework.Utility.Random.GetRandom(-1, 1);
+    moveSpeedx = GameFramework.Utility.Random.GetRandom(-1, 2);
 }
 void Start()
 {

@@ -202,9 +202,9 @@ namespace EvdeRia
             {
                 rowCellViews[j].ShowSelectionPanel(false);
             }
-            // The item unlocked is the candidate after the last one highlighted. With three
-            // candidates the highlights run 0,1,2,0,1,2,0,1,2,0 and position 1 is unlocked. With
-            // one candidate it is position 0.
+            // The item unlocked is the last one highlighted. With three candidates the highlights
+            // run 0,1,2,0,1,2,0,1,2,0 and position 0 is unlocked. With one candidate it is position 0.
+            _index--;
             if (_index >= _indexs.Length)
             {
                 _index = 0;

@@ -19,6 +19,7 @@ namespace EvdeRia
         {
             // Builds on the single-argument overload; id is the entity the parts attach to.
             var data = PlayerEntityData(playerId);
+            if (data == null) return null;
             data.Position = position;
             data.m_root = root;
             data.m_TargetId = id;
@@ -30,6 +31,7 @@ namespace EvdeRia
             // Marks the data InShop whatever isFromShop holds, so its parts get the InShop data
             // type.
             var data = PlayerEntityData(playerId, position);
+            if (data == null) return null;
             data.isfromshop = isFromShop;
             data.m_DataType = DataType.InShop;
             return data;
@@ -44,6 +46,7 @@ namespace EvdeRia
         public static PlayerEntityData PlayerEntityData(int playerId,UnityEngine.Vector3 position)
         {
             var data = PlayerEntityData(playerId);
+            if (data == null) return null;
             data.Position = position;
 
             return data;

@@ -42,7 +42,7 @@ namespace EvdeRia
 
             TimeSpan toNow = dateTime - startTime; //算当前时间
 
-            int timeStampS= Mathf.RoundToInt((float)toNow.TotalSeconds);
+            int timeStampS= (int)Math.Round(toNow.TotalSeconds);
 
             GameEntry.Setting.SetInt(SettingKey_LoginTime, timeStampS);
         }

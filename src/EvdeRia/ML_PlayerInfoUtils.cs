@@ -137,7 +137,7 @@ namespace EvdeRia
                 for (int i = 0; i < deltaAbs; i++)
                 {
                     var bagEntityId = old[old.Count - 1];
-                    player.DropShoppingBag(bagEntityId, less ? ChangeBagCountWay.Clean : ChangeBagCountWay.Obstacle);
+                    player.DropShoppingBag(bagEntityId, less ? ChangeBagCountWay.Obstacle : ChangeBagCountWay.Clean);
                     old.Remove(bagEntityId);
                 }
             }

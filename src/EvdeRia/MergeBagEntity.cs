@@ -35,7 +35,7 @@ namespace EvdeRia
 
             mrenderer = CachedTransform.GetChild(0).GetComponent<MeshRenderer>();
             mrenderer.GetPropertyBlock(prop);
-            originalTex = mrenderer.material.mainTexture;
+            originalTex = mrenderer.sharedMaterial.mainTexture;
 
 
         }
@@ -63,6 +63,10 @@ namespace EvdeRia
             {
                 // The scene bag texture applies only when not shown from the shop.
                 ChangeTexture(GameEntry.GameData.CurrentSceneBagTex);
+            }
+            else
+            {
+                ChangeTexture(originalTex);
             }
         }
 
@@ -93,7 +97,7 @@ namespace EvdeRia
 
             // Moves a fixed 5% toward the target each frame, so speed depends on frame rate and
             // slows near the end; from 10 units away it is roughly 9.5 away after one frame.
-            CachedTransform.position= Vector3.Slerp(CachedTransform.position, followTarget.CachedTransform.position, 0.05f);
+            CachedTransform.position= Vector3.Lerp(CachedTransform.position, followTarget.CachedTransform.position, 0.05f);
         }
 
         void ChangeTexture(Texture texture)

@@ -33,6 +33,8 @@ namespace EvdeRia
             {
                 effectAnimFirst = true;
                 CachedOwner.CachedAnimator.CrossFade(animName, 0.4f);
+                if (coroutineMove != null)
+                    CachedOwner.StopCoroutine(coroutineMove);
                 coroutineMove = CachedOwner.StartCoroutine(ChangeMoveAnim(effect.IAnimTime()));
             }
         }
@@ -69,6 +71,8 @@ namespace EvdeRia
             if (effectAnimFirst == false)
             {
                 CachedOwner.CachedAnimator.CrossFade(levelUp ? LevelUpAnimName : LevelDownAnimName, 0.1f);
+                if (coroutineMove != null)
+                    CachedOwner.StopCoroutine(coroutineMove);
                 coroutineMove = CachedOwner.StartCoroutine(ChangeMoveAnim(0.3f));
                 effectAnimFirst = false;
             }

@@ -85,7 +85,8 @@ namespace EvdeRia
         
         float CachedEndPosition;
         
-        private int currentFingerIndex = 0;
+        private int currentFingerIndex = NoFinger;
+        private const int NoFinger = int.MinValue;
         public float BuffSpeed = 0;
         bool UsebuffSpeed = false;
         protected float roadWidth = 5f;
@@ -314,9 +315,9 @@ namespace EvdeRia
             {
                 return;
             }
-            // Only one finger steers at a time. An index of 0 means no finger is tracked, and the
+            // Only one finger steers at a time. NoFinger means no finger is tracked, and the
             // first touch also starts the game.
-            if (currentFingerIndex == 0)
+            if (currentFingerIndex == NoFinger)
             {
                 Game.instance.StartGame();
                
@@ -353,7 +354,8 @@ namespace EvdeRia
         {
             if (finger.IsOverGui) return;
             if (finger.StartedOverGui) return;
-            currentFingerIndex = 0;
+            if (finger.Index != currentFingerIndex) return;
+            currentFingerIndex = NoFinger;
             // After release, the target becomes the last position, so the player holds its lane.
             positionOnTouch = m_CachedPositon;
         }

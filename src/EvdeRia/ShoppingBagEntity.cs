@@ -33,7 +33,7 @@ namespace EvdeRia
 		    // The bag data's MatBlockIndex picks the block of the material slot (0 main, 1 secondary face).
 		    int matIndex = Data.MatBlockIndex;
 		    mrenderer.GetPropertyBlock(prop,matIndex);
-		    originalTex = mrenderer.material.mainTexture;
+		    originalTex = mrenderer.sharedMaterial.mainTexture;
 	    }
 
 	    protected override void OnShow(object userData)

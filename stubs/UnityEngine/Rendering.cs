@@ -73,6 +73,11 @@ namespace UnityEngine
             }
         }
 
+        public Material sharedMaterial
+        {
+            get { return material; }
+        }
+
         public Material[] materials
         {
             get { return (Material[])m_Materials.Clone(); }
