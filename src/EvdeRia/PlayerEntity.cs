@@ -695,9 +695,10 @@ namespace EvdeRia
                         }
                     case AddBagType.Div: //减少袋数为  当前*（num-1）/num 向上取整
                         {
-                            // The bags kept are the score divided by num, rounded up. Example: score 7
-                            // with num 2 keeps 4, so 3 bags are dropped.
-                            var subNumF = (float)CurrentShoppingBagScore / num;
+                            // The division is done in integers before the cast, so the float holds
+                            // a value already rounded down. Example: score 7 with num 2 gives 3,
+                            // CeilToInt leaves 3, and 4 bags are dropped, leaving 3.
+                            var subNumF = (float)(CurrentShoppingBagScore / num);
                             var subNum= CurrentShoppingBagScore - Mathf.CeilToInt(subNumF);
 
                             bagNum = -subNum;

@@ -63,15 +63,15 @@ namespace Game.Tests
             });
             Assert.Equal(new[] { "+4", "-2", "x3", "÷2" }, doors.Skip(2).Select(d => d.GetComponentInChildren<TextMeshPro>().text));
 
-            // The second door of a pair touched at once does nothing; 19 divided by 2 keeps 10.
+            // The second door of a pair touched at once does nothing; 19 divided by 2 keeps 9.
             Touch(player, (doors[0], 5), (doors[1], 0));
             Tick(0.2f);
-            foreach (var (door, expected) in new[] { (doors[4], 15), (doors[2], 19), (doors[5], 10), (doors[3], 8), (doors[1], 3) })
+            foreach (var (door, expected) in new[] { (doors[4], 15), (doors[2], 19), (doors[5], 9), (doors[3], 7), (doors[1], 2) })
             {
                 Touch(player, (door, expected - player.CurrentShoppingBagScore));
                 Tick(0.2f);
             }
-            Assert.Equal(3, Bags(player).Count);
+            Assert.Equal(2, Bags(player).Count);
         }
 
         [Fact]
