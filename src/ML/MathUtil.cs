@@ -113,7 +113,7 @@ namespace ML
         }
         
         /// <summary>
-        /// double 类型的数值转换为带有 千 百万 亿 T 单位的数值
+        /// double 类型的数值转换为带有 千 百万 十亿 T 单位的数值
         /// </summary>
         /// <param name="data">数据</param>
         /// <param name="decimalPlaces">数据小数位数 default: 2 </param>

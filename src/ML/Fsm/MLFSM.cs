@@ -136,17 +136,16 @@ namespace ML.Fsm
                 return;
             }
             
-            // This holds the state being entered, not the one being left.
-            MLFSMState<TOwner, TStateKey> stateToLeave = m_States[stateKey];
+            MLFSMState<TOwner, TStateKey> stateToEnter = m_States[stateKey];
             if (CurrentState != null)
             {
                 CurrentState.OnExit(Owner, this, false);
             }
 
             LastState = CurrentState;
-            CurrentState = stateToLeave;
+            CurrentState = stateToEnter;
             CurrentStateKey = stateKey;
-            stateToLeave.OnEnter(Owner, this);
+            stateToEnter.OnEnter(Owner, this);
         }
 
         /// <summary>
