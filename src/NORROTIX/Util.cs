@@ -10,11 +10,9 @@ namespace NORROTIX
         public static Dictionary<string, object> DataParse(string data)
         {
             Debug.Log("get callback data: " + data);
-            Dictionary<string, object> paras = new Dictionary<string, object>();
-
             // The as-cast gives null when the parsed data is not a JSON object, so callers must
             // check the result.
-            paras = (Json.Deserialize(data)) as Dictionary<string, object>;
+            Dictionary<string, object> paras = Json.Deserialize(data) as Dictionary<string, object>;
 
             Debug.Log("解析的dic为:" + paras);
             return paras;
