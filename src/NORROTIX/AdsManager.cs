@@ -182,12 +182,12 @@ namespace NORROTIX
         /// Shared by the Android and iOS reward callbacks. It raises VideoPlayOver with the
         /// payload's code.
         /// </summary>
-        private void DataParse(Dictionary<string, object> dicDic)
+        private void DataParse(Dictionary<string, object> dic)
         {
-            Debug.Log("解析的dic为:" + dicDic);
+            Debug.Log("解析的dic为:" + dic);
 
-            var videoCode = dicDic.ContainsKey(VideoCallBackCode)
-                ? dicDic[VideoCallBackCode].ToString()
+            var videoCode = dic.ContainsKey(VideoCallBackCode)
+                ? dic[VideoCallBackCode].ToString()
                 : "";
             Debug.Log("广告回调Code: " + videoCode);
             // An empty code means the key was missing or its value printed as empty. The event is
@@ -254,10 +254,10 @@ namespace NORROTIX
         /// One parser serves all splash, banner and interstitial callbacks. The EAdsCallBack
         /// argument tells subscribers which one arrived.
         /// </summary>
-        private void DataParseAdsCallback(Dictionary<string, object> dicDic, EAdsCallBack eAdsCallBack)
+        private void DataParseAdsCallback(Dictionary<string, object> dic, EAdsCallBack eAdsCallBack)
         {
-            var videoCode = dicDic.ContainsKey(VideoCallBackCode)
-                ? dicDic[VideoCallBackCode].ToString()
+            var videoCode = dic.ContainsKey(VideoCallBackCode)
+                ? dic[VideoCallBackCode].ToString()
                 : "";
             Debug.Log($"{eAdsCallBack}广告回调Code: " + videoCode);
             // Same rule as DataParse: without a code, adsCallBack is not raised.
@@ -284,12 +284,12 @@ namespace NORROTIX
         /// Back-button payloads use the same code key as the ad callbacks, and an empty code raises
         /// no BackPressed.
         /// </summary>
-        private void DataParseBackPressedCallback(Dictionary<string, object> dicDic)
+        private void DataParseBackPressedCallback(Dictionary<string, object> dic)
         {
-            Debug.Log("解析的PressedCallbackdic为:" + dicDic);
+            Debug.Log("解析的PressedCallbackdic为:" + dic);
 
-            var backCode = dicDic.ContainsKey(VideoCallBackCode)
-                ? dicDic[VideoCallBackCode].ToString()
+            var backCode = dic.ContainsKey(VideoCallBackCode)
+                ? dic[VideoCallBackCode].ToString()
                 : "";
             Debug.Log("PressedCallback Code: " + backCode);
             if (backCode.Length == 0)

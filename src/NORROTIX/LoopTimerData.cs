@@ -87,9 +87,9 @@ namespace NORROTIX
         /// <summary>
         /// 暂停计时器
         /// </summary>
-        public void Pause(bool i)
+        public void Pause(bool pause)
         {
-            this.IsPause = i;
+            this.IsPause = pause;
         }
         /// <summary>
         /// 检查是否更新

@@ -105,17 +105,17 @@ namespace NORROTIX.CashData
         static void CheckFileSavePath(string path)
         {
             string directoryPath = path;
-            int lastLashLine = path.LastIndexOf("/");
-            if (lastLashLine >= 0)
+            int lastSlashIndex = path.LastIndexOf("/");
+            if (lastSlashIndex >= 0)
             {
-                directoryPath = path.Substring(0, lastLashLine);
+                directoryPath = path.Substring(0, lastSlashIndex);
             }
             else 
             {
-                lastLashLine = path.LastIndexOf("\\");
-                if (lastLashLine >= 0)
+                lastSlashIndex = path.LastIndexOf("\\");
+                if (lastSlashIndex >= 0)
                 {
-                    directoryPath = path.Substring(0, lastLashLine);
+                    directoryPath = path.Substring(0, lastSlashIndex);
                 }
             }
             // Directory.CreateDirectory fails if a file already has the folder's path, so such a
@@ -124,10 +124,10 @@ namespace NORROTIX.CashData
             {
                 DelFile(directoryPath);
             }
-            CheckDirection(directoryPath);
+            CheckDirectory(directoryPath);
         }
 
-        static void CheckDirection(string path)
+        static void CheckDirectory(string path)
         {
             if (!Directory.Exists(path))
             {
