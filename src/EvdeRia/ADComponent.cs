@@ -82,7 +82,7 @@ namespace EvdeRia
                     }
 
                     //视频播放后获取奖励
-                    if (close.Code == 0)
+                    if (close.Code == ADResult.SUCCESS)
                     {
                         GameEntry.Event.Fire(this, new MLADEvent(MLADType.RewardedVideo, MLADAction.RewardReceived, close, scene));
                     }
