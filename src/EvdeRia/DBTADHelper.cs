@@ -65,30 +65,30 @@ namespace EvdeRia
             base.ShowVideo(aDResultCallbacks, tag);
             // The serial id is taken but not returned. Callers always get 0 and cannot tell video
             // requests apart.
-            int serialId = GetVideoSeralId();
+            GetVideoSeralId();
             NORROTIX.AdsManager.Instance.VideoPlayOver += Instance_VideoPlayOver;
             NORROTIX.AdsManager.Instance.ShowVideoAds();
             return 0;
         }
 
-        private void Instance_VideoPlayOver(string obj)
+        private void Instance_VideoPlayOver(string payload)
         {
             // Unsubscribe first so that a later video does not fire this handler for a finished
             // one.
             NORROTIX.AdsManager.Instance.VideoPlayOver -= Instance_VideoPlayOver;
             // The current reward video tag is stored as the result's Scene, so the close callback
             // can tell which placement finished.
-            ADResult result = ParseData(obj, this.currentRewardVideoTag);
+            ADResult result = ParseData(payload, this.currentRewardVideoTag);
             if (this.videoCallbacks != null && this.videoCallbacks.OnCloseCallback != null)
             {
                 this.videoCallbacks.OnCloseCallback(result);
             }
         }
 
-        private void Instance_AdsCallBack(string obj, NORROTIX.EAdsCallBack arg2)
+        private void Instance_AdsCallBack(string payload, NORROTIX.EAdsCallBack callBackType)
         {
-            ADResult result = ParseData(obj, "");
-            switch (arg2)
+            ADResult result = ParseData(payload, "");
+            switch (callBackType)
             {
                 case NORROTIX.EAdsCallBack.onBannerShowCallback:
                     // Banner and splash ads also raise a game-wide event. Interstitial ads only
@@ -168,15 +168,15 @@ namespace EvdeRia
             }
         }
 
-        private ADResult ParseData(string obj, string scene)
+        private ADResult ParseData(string payload, string scene)
         {
             // An empty or null payload counts as code 1, a failure, since 0 is the success code.
             int code = 1;
-            if (string.IsNullOrEmpty(obj)==false)
+            if (string.IsNullOrEmpty(payload)==false)
             {
                 // int.Parse throws FormatException on a non-numeric payload, which would abort the
                 // callback dispatch.
-                code = int.Parse(obj);
+                code = int.Parse(payload);
             }
             
             // Tag is always -1 here; the request tag is kept in Scene instead.
