@@ -126,17 +126,17 @@ namespace EvdeRia
                 color = Color.red;
             }
         
-            var score = 0;
+            var spriteIndex = 0;
             if (count >= 0)
             {
-                score = 0;
+                spriteIndex = 0;
             }
             else
             {
-                score = 1;
+                spriteIndex = 1;
             }
             
-            text.text = $"{add}{count}<sprite={score}>";
+            text.text = $"{add}{count}<sprite={spriteIndex}>";
             text.color = color;
 
             // Timeline: 0.1 s to grow to scale 1.5, a 0.5 s hold, then 0.5 s of moving, fading and
