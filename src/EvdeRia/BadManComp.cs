@@ -9,7 +9,7 @@ public class BadManComp : MonoBehaviour
         /// </summary>
         string[] anims = new string[] { "Ani_Manidle4", "Ani_Manidle5" };
 bool beAttack;
-private float g = 20f;
+private float gravity = 20f;
 private float jumpSpeed = 10f;
 private float moveSpeedz = 5f;
 float moveSpeedx = 5;
@@ -72,7 +72,7 @@ void Update()
         pos.x += moveSpeedx*delta;
 
         // Gravity is 20 units/s², so a launch speed of 10 peaks after 0.5 s.
-        jumpSpeed -= g*delta;
+        jumpSpeed -= gravity*delta;
 
         // The floor exists only within |x| < 3; outside it the body keeps falling.
         if( Mathf.Abs(pos.x) < 3f &&  pos.y <= currentFloorY)
