@@ -64,21 +64,21 @@ namespace EvdeRia
         /// </summary>
         public bool IsAllUnLock()
         {
-            var temp = 0;
+            var unlockedCount = 0;
             for (int i = 0; i < rowCellViews.Length; i++)
             {
                 // Empty slots count as unlocked, so a row with no items reports all unlocked.
                 if (rowCellViews[i].CellData == null)
                 {
-                    temp++;
+                    unlockedCount++;
                     continue;
                 }
                 if (rowCellViews[i].CellData.itemData.UnlockStatue == UnlockStatue.Unlock)
                 {
-                    temp++;
+                    unlockedCount++;
                 }
             }
-            if (temp == rowCellViews.Length)
+            if (unlockedCount == rowCellViews.Length)
                 return true;
 
             return false;
