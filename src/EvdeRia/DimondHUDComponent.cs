@@ -65,14 +65,11 @@ namespace EvdeRia
             hpBarItem.Init((RectTransform)m_HPBarInstanceRoot, world);
         }
 
-        /// <summary>
-        /// Despite its name, the parameter is passed on as a position for DOMove.
-        /// </summary>
-        public void ShowDiamonHudFrom2D(Vector2 world)
+        public void ShowDiamonHudFrom2D(Vector2 uiPos)
         {
             var hpBarItem = CreateHPBarItem();
             m_ActiveHPBarItems.Add(hpBarItem);
-            hpBarItem.Init((RectTransform)m_HPBarInstanceRoot, world);
+            hpBarItem.Init((RectTransform)m_HPBarInstanceRoot, uiPos);
         }
 
         private void HideBagHud(DiamondHudItem hpBarItem)
