@@ -99,7 +99,7 @@ namespace EvdeRia
         void PlayAnim()
         {
             // Always shows sprite 2 from the text's sprite asset.
-            text.text = $"<sprite={2}>";
+            text.text = "<sprite=2>";
 
             // Timeline: a 0.2 s delay, a 1 s flight and a 0.5 s hold, about 1.7 s before
             // recycling.
