@@ -108,10 +108,10 @@ public class CameraFollower : MonoBehaviour
     /// <summary>
     /// 拉近拉远
     /// </summary>
-    /// <param name="d"></param>
-    public void AddDistance(float d)
+    /// <param name="delta"></param>
+    public void AddDistance(float delta)
     {
-        this.Distance = this.Distance + d;
+        this.Distance = this.Distance + delta;
     }
     private void Awake()
     {
