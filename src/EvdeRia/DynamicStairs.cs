@@ -9,7 +9,7 @@ namespace EvdeRia
     {
         MaterialPropertyBlock prop;
 
-        private int MainTex_STId;
+        private int colorId;
 
         public Renderer mrenderer;
         Color targetColor;
@@ -56,7 +56,7 @@ namespace EvdeRia
         public void Init()
         {
             prop = new MaterialPropertyBlock();
-            MainTex_STId = Shader.PropertyToID("_Color");
+            colorId = Shader.PropertyToID("_Color");
             mrenderer = this.gameObject.GetComponentInChildren<Renderer>(true);
             // Starts from the renderer's current block, so other values already set on it are
             // kept.
@@ -64,11 +64,11 @@ namespace EvdeRia
         }
         void Update()
         {
-            Color lt = prop.GetColor(MainTex_STId);
+            Color color = prop.GetColor(colorId);
             // Each frame moves 30% of the remaining distance, so the colour eases toward
             // targetColor at a rate tied to frame rate.
-            lt = Color.Lerp(lt, targetColor, 0.3f);
-            prop.SetColor(MainTex_STId, lt);
+            color = Color.Lerp(color, targetColor, 0.3f);
+            prop.SetColor(colorId, color);
             mrenderer.SetPropertyBlock(prop);
         }
 

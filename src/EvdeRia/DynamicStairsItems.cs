@@ -64,10 +64,10 @@ namespace EvdeRia
                 // Every 0.5 s one step is shown or hidden. At either end the direction flips, and
                 // that tick does nothing else.
                 yield return new WaitForSeconds(0.5f);
-                int temp = Mathf.Clamp(currentIndex, 0, max - 1);
+                int stepIndex = Mathf.Clamp(currentIndex, 0, max - 1);
                 if (StartUp)
                 {
-                    dynamicStairs[temp].gameObject.SetActive(true);
+                    dynamicStairs[stepIndex].gameObject.SetActive(true);
                     if (currentIndex >= max - 1)
                     {
                         StartUp = false;
@@ -82,7 +82,7 @@ namespace EvdeRia
                         StartUp = true;
                         continue;
                     }
-                    dynamicStairs[temp].gameObject.SetActive(false);
+                    dynamicStairs[stepIndex].gameObject.SetActive(false);
                     currentIndex--;
                 }
 
