@@ -131,7 +131,7 @@ namespace EvdeRia
 
         private IEnumerator DelayShowClose()
         {
-            yield return new WaitForSeconds(2);
+            yield return new WaitForSeconds(DelayShowCloseTime);
             retry.gameObject.SetActive(true);
         }
     }
