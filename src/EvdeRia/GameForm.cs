@@ -106,12 +106,12 @@ namespace EvdeRia
                     ProgressNode.gameObject.SetActive(true);
                 }
                 worldHudPos = Game.instance.CurrentGame.Player.GetHUDPosition(HUDPlace.Top).position;
-                Vector3 n = progressT.localPosition;
+                Vector3 progressPos = progressT.localPosition;
                 // Different lerp factors make the label follow sideways quickly (0.3) but
                 // vertically slowly (0.1) each frame.
-                n.x = Mathf.Lerp(progressT.localPosition.x, World2Screen((RectTransform)CachedTransform, worldHudPos).x, 0.3f);
-                n.y = Mathf.Lerp(progressT.localPosition.y, World2Screen((RectTransform)CachedTransform, worldHudPos).y, 0.1f);
-                progressT.localPosition = n;
+                progressPos.x = Mathf.Lerp(progressT.localPosition.x, World2Screen((RectTransform)CachedTransform, worldHudPos).x, 0.3f);
+                progressPos.y = Mathf.Lerp(progressT.localPosition.y, World2Screen((RectTransform)CachedTransform, worldHudPos).y, 0.1f);
+                progressT.localPosition = progressPos;
             }
         }
 
@@ -176,10 +176,10 @@ namespace EvdeRia
 
         private void OnPlayerEvent(object sender, GameEventArgs e)
         {
-            PlayerEventData logEvent = (PlayerEventData)e;
-            if (logEvent.EType == PlayerEventType.LeveChanged)
+            PlayerEventData playerEvent = (PlayerEventData)e;
+            if (playerEvent.EType == PlayerEventType.LeveChanged)
             {
-                DRFashionLevel dr = DataTableHelper.GetDRFashionLevelByIndex(logEvent.Player.CurrentFashionLevelIndex);
+                DRFashionLevel dr = DataTableHelper.GetDRFashionLevelByIndex(playerEvent.Player.CurrentFashionLevelIndex);
                 fashionTitle.SetLocalText(dr.LevelTitle);
                 ColorUtility.TryParseHtmlString(dr.TitleColor, out fashionLerpTitleColor);
                 fashionBigTitle.SetLocalText(dr.LevelTitle);
@@ -197,15 +197,15 @@ namespace EvdeRia
                     fashionBigTitle.gameObject.SetActive(false);
                 });
             }
-            else if (logEvent.EType == PlayerEventType.GetStage)
+            else if (playerEvent.EType == PlayerEventType.GetStage)
             {
                 recView.Active(true);
             }
-            else if (logEvent.EType == PlayerEventType.GetEndline)
+            else if (playerEvent.EType == PlayerEventType.GetEndline)
             {
                 progressT.gameObject.SetActive(false);
             }
-            else if (logEvent.EType == PlayerEventType.GetDiamond)
+            else if (playerEvent.EType == PlayerEventType.GetDiamond)
             {
                 diamondT.gameObject.SetActive(true);
                 // Another pickup restarts the three-second hide timer instead of stacking timers.
@@ -235,10 +235,10 @@ namespace EvdeRia
         {
             // Maps the world point to the screen with the main camera, then into this form's local
             // space with the UI camera.
-            Vector2 _tmpViewportPosition = GameEntry.Scene.MainCamera.WorldToScreenPoint(worldPosition);
-            Vector2 _localPosition;
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, _tmpViewportPosition, uiCamera, out _localPosition);
-            return _localPosition;
+            Vector2 screenPosition = GameEntry.Scene.MainCamera.WorldToScreenPoint(worldPosition);
+            Vector2 localPosition;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, screenPosition, uiCamera, out localPosition);
+            return localPosition;
         }
 
         private IEnumerator delaySkip()
