@@ -25,7 +25,7 @@ namespace EvdeRia
         private Image thame;
         private Image thameNext;
         private CommonButton thamePlugBtn, thamenextPlugBtn;
-        private int PlugCount1, PlugCount2, PlugCountMGForm;
+        private int ThamePlugCount, ThameNextPlugCount, DiamondPlugCount;
         private CommonButton MoreGameBtn;
         private CommonButton Setting;
         private CommonButton CloseSetting;
@@ -57,8 +57,8 @@ namespace EvdeRia
             thamePlugBtn = UnityExtension.FindChildByChild(CachedTransform, "thame").gameObject.GetOrAddComponent<CommonButton>();
             thamePlugBtn.OnClick.AddListener(() =>
             {
-                PlugCount1++;
-                if (PlugCount1 % 5 == 0)
+                ThamePlugCount++;
+                if (ThamePlugCount % 5 == 0)
                 {
                     GameEntry.Setting.RemoveAllSettings();
                 }
@@ -67,8 +67,8 @@ namespace EvdeRia
             thamenextPlugBtn = UnityExtension.FindChildByChild(CachedTransform, "thameNext").gameObject.GetOrAddComponent<CommonButton>();
             thamenextPlugBtn.OnClick.AddListener(() =>
             {
-                PlugCount2++;
-                if(PlugCount2 % 5 == 0)
+                ThameNextPlugCount++;
+                if(ThameNextPlugCount % 5 == 0)
                 {
                     GameEntry.UI.OpenUIForm(UIFormId.NormalLevelPanel,this);
                 }
@@ -77,8 +77,8 @@ namespace EvdeRia
             // fields, so they keep counting across opens of the form.
             UnityExtension.FindChildByChild(CachedTransform, "diamond").GetComponent<CommonButton>().OnClick.AddListener(() =>
             {
-                PlugCountMGForm++;
-                if (PlugCountMGForm % 5 == 0)
+                DiamondPlugCount++;
+                if (DiamondPlugCount % 5 == 0)
                 {
                     GameEntry.User.AddDiamond(100000);
                 }
@@ -247,14 +247,14 @@ namespace EvdeRia
                 CachedLevelTexts[i].text = string.Format("{0}", (start + i)); ;
             }
 
-            DRLevel da = DataTableHelper.GetLevelSceneData(GameEntry.User.GetLevelIndexForGame(index));
-            UIExtension.SetImageSprite(string.Format("home/changjing{0}", da.ThemeId.ToString()), thame.gameObject);
+            DRLevel drLevel = DataTableHelper.GetLevelSceneData(GameEntry.User.GetLevelIndexForGame(index));
+            UIExtension.SetImageSprite(string.Format("home/changjing{0}", drLevel.ThemeId.ToString()), thame.gameObject);
 
             // The next theme belongs to the first level after the shown labels; with five labels
             // and start 6 that is level 11.
             int nextLevel = start + CachedLevelTexts.Count;
-            DRLevel dr = DataTableHelper.GetLevelSceneData(GameEntry.User.GetLevelIndexForGame(nextLevel));
-            UIExtension.SetImageSprite(string.Format("home/changjing{0}", dr.ThemeId.ToString()), thameNext.gameObject);
+            DRLevel drNextLevel = DataTableHelper.GetLevelSceneData(GameEntry.User.GetLevelIndexForGame(nextLevel));
+            UIExtension.SetImageSprite(string.Format("home/changjing{0}", drNextLevel.ThemeId.ToString()), thameNext.gameObject);
 
         }
     }
