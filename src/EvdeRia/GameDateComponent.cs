@@ -61,8 +61,8 @@ namespace EvdeRia
 
             // Appending seven zeros turns seconds into ticks; 60 becomes 600000000 ticks, one
             // minute.
-            long str = long.Parse(timeStamp + "0000000");
-            TimeSpan toNow = new TimeSpan(str);
+            long ticks = long.Parse(timeStamp + "0000000");
+            TimeSpan toNow = new TimeSpan(ticks);
 
             return startTime.Add(toNow);
         }
