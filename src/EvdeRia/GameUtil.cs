@@ -40,21 +40,21 @@ namespace EvdeRia
         /// </summary>
         public static string[] GetStringArray(this UnityGameFramework.Runtime.ConfigComponent configComponent, string configName)
         {
-            string ss = configComponent.GetString(configName);
-            if (ss == null)
+            string configText = configComponent.GetString(configName);
+            if (configText == null)
             {
                 return null;
             }
-            return ss.Split(ConfigSplitSeparators);
+            return configText.Split(ConfigSplitSeparators);
         }
         /// <summary>
         /// int.Parse throws on any blank or non-numeric piece, including a trailing comma.
         /// </summary>
         public static int[] GetIntArray(this UnityGameFramework.Runtime.ConfigComponent configComponent, string configName)
         {
-            string temp = configComponent.GetString(configName);
-            if (temp == null) return null;
-            string[] strings = temp.Split(ConfigSplitSeparators);
+            string configText = configComponent.GetString(configName);
+            if (configText == null) return null;
+            string[] strings = configText.Split(ConfigSplitSeparators);
             System.Collections.Generic.List<int> ret = new System.Collections.Generic.List<int>();
             foreach (var str in strings)
             {
