@@ -201,10 +201,10 @@ namespace EvdeRia
         /// </summary>
         GameArgs GetGameArgs()
         {
-            var levelIndex = GameEntry.User.GetLevelIndexForGame();
+            var savedLevelIndex = GameEntry.User.GetLevelIndexForGame();
             return new GameArgs()
             {
-                currentLevel = this.levelIndex > 0 ? this.levelIndex : levelIndex,
+                currentLevel = this.levelIndex > 0 ? this.levelIndex : savedLevelIndex,
                 ReadConfigLevel = this.levelIndex < 0
             };
         }
