@@ -38,7 +38,7 @@ namespace EvdeRia
             Close();
         }
 
-        private void OnJumLevelSelect(string arg0)
+        private void OnJumLevelSelect(string content)
         {
             jumpLevelErrorText.text = "";
         }
