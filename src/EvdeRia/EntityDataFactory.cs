@@ -12,17 +12,17 @@ namespace EvdeRia
         /// </summary>
         /// <param name="playerId">玩家Id</param>
         /// <param name="position">初始位置，如1000(在PlayerEntityData， Position= new Vector3(数值, 数值, 数值);)</param>
-        /// <param name="id">attach的父亲ID</param>
+        /// <param name="targetId">attach的父亲ID</param>
         /// <param name="root">最外层的根实体</param>
         /// <returns>数据</returns>
-        public static PlayerEntityData PlayerEntityData(int playerId, UnityEngine.Vector3 position, int id, PlayerRootEntity root)
+        public static PlayerEntityData PlayerEntityData(int playerId, UnityEngine.Vector3 position, int targetId, PlayerRootEntity root)
         {
-            // Builds on the single-argument overload; id is the entity the parts attach to.
+            // Builds on the single-argument overload; targetId is the entity the parts attach to.
             var data = PlayerEntityData(playerId);
             if (data == null) return null;
             data.Position = position;
             data.m_root = root;
-            data.m_TargetId = id;
+            data.m_TargetId = targetId;
             return data;
         }
 
