@@ -54,9 +54,9 @@ namespace EvdeRia
 
         private void Start()
         {
-            // Only a result of 1 maps to enum value 1, and anything else maps to 2, so the type is
-            // always one of those two values.
-            addBagType = (AddBagType)(ML.MathUtil.Random(0, 2) == 1 ? 1 : 2);
+            // Only a result of 1 gives Right, and anything else gives Wrong, so the type is always
+            // one of those two values.
+            addBagType = ML.MathUtil.Random(0, 2) == 1 ? AddBagType.Right : AddBagType.Wrong;
             leftDoor = transform.Find("Wardrobe1_L");
             rightDoor = transform.Find("Wardrobe1_R");
         }

@@ -238,8 +238,8 @@ namespace EvdeRia
             ButtonClickFadeBack();
             GameEntry.AD.PlayVideo(new ADResultCallbacks(adResult =>
             {
-                // Only code 0 grants diamonds; any other result adds nothing.
-                if (adResult.Code == 0)
+                // Only a successful result grants diamonds; any other result adds nothing.
+                if (adResult.Code == ADResult.SUCCESS)
                 {
                     //播放聚宝盆动画
                     //广播事件播放获得钱动画
