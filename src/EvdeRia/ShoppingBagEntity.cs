@@ -31,8 +31,7 @@ namespace EvdeRia
 		    // the shared material is left as it is.
 		    mrenderer = CachedTransform.GetChild(0).GetComponent<MeshRenderer>();
 		    // The bag data's MatBlockIndex picks the block of the material slot (0 main, 1 secondary face).
-		    int matIndex = Data.MatBlockIndex;
-		    mrenderer.GetPropertyBlock(prop,matIndex);
+		    mrenderer.GetPropertyBlock(prop,Data.MatBlockIndex);
 		    originalTex = mrenderer.sharedMaterial.mainTexture;
 	    }
 

@@ -73,8 +73,7 @@ namespace EvdeRia
 
         public void AddSimuProgress(float value)
         {
-            float progressValue = Mathf.Clamp(SimuProgressValue + value, 0f, maxSimuProgressValue);
-            SimuProgressValue = progressValue;
+            SimuProgressValue = Mathf.Clamp(SimuProgressValue + value, 0f, maxSimuProgressValue);
 
             UpdateProgress();
         }

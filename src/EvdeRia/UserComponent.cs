@@ -204,7 +204,7 @@ namespace EvdeRia
             {
                 index = 3;
             }
-            Data.Rank = (int)index;
+            Data.Rank = index;
             Save();
         }
         public void AddRankIndex(int index)
