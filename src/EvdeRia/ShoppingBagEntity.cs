@@ -14,7 +14,7 @@ namespace EvdeRia
 
 	    public Transform orignalParent;
 	    protected MaterialPropertyBlock prop;
-	    protected int MainTex_STId;
+	    protected int MainTexId;
 
 	    protected Renderer mrenderer;
 	    private Texture originalTex;
@@ -26,7 +26,7 @@ namespace EvdeRia
 		    cacheedRigidbody = gameObject.GetComponent<Rigidbody>();
 
 		    prop = new MaterialPropertyBlock();
-		    MainTex_STId = Shader.PropertyToID("_MainTex");
+		    MainTexId = Shader.PropertyToID("_MainTex");
 		    // The texture is swapped through a property block on the first child's renderer, so
 		    // the shared material is left as it is.
 		    mrenderer = CachedTransform.GetChild(0).GetComponent<MeshRenderer>();
@@ -144,13 +144,13 @@ namespace EvdeRia
 
 	    private void OnSceneReplaceBagEvent(object sender, GameFramework.Event.GameEventArgs e)
 	    {
-		    SceneReplaceBagEvent e1 = e as SceneReplaceBagEvent;
-		    if (e1 == null)
+		    SceneReplaceBagEvent replaceBagEvent = e as SceneReplaceBagEvent;
+		    if (replaceBagEvent == null)
 		    {
 			    return;
 		    }
 
-		    ChangeTexture(e1.texture);
+		    ChangeTexture(replaceBagEvent.texture);
 
 	    }
 	    
@@ -164,7 +164,7 @@ namespace EvdeRia
 		    {
 			    return;
 		    }
-			prop.SetTexture(MainTex_STId,texture);
+			prop.SetTexture(MainTexId,texture);
 			mrenderer.SetPropertyBlock(prop);
 	    }
 	    #region Helper
