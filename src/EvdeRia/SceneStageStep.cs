@@ -60,17 +60,17 @@ namespace EvdeRia
             }
 
             // Both triggers are optional; a missing one is skipped.
-            var ecomp = Utils.AddComponentToSingleGoInScene<SceneStageStepEnterTrigger>("EnterTrigger", gameObject);
-            if (ecomp != null)
+            var enterTrigger = Utils.AddComponentToSingleGoInScene<SceneStageStepEnterTrigger>("EnterTrigger", gameObject);
+            if (enterTrigger != null)
             {
-                ecomp.ReceiveCheckPoint = this;
-                ecomp.SceneStageStep = this;
+                enterTrigger.ReceiveCheckPoint = this;
+                enterTrigger.SceneStageStep = this;
             }
             
-            var scomp = Utils.AddComponentToSingleGoInScene<SceneStageStepStopTrigger>("StopTrigger", gameObject);
-            if (scomp != null)
+            var stopTrigger = Utils.AddComponentToSingleGoInScene<SceneStageStepStopTrigger>("StopTrigger", gameObject);
+            if (stopTrigger != null)
             {
-                scomp.SceneStageStep = this;
+                stopTrigger.SceneStageStep = this;
             }
         }
     }
