@@ -177,7 +177,7 @@ namespace EvdeRia
         private void OnRandomUnlockClick()
         {
             ButtonClickFadeBack();
-            CellView v = enhancedScroller.GetCellViewAtDataIndex(enhancedScroller.CurrentPageIndex) as CellView;
+            CellView cellView = enhancedScroller.GetCellViewAtDataIndex(enhancedScroller.CurrentPageIndex) as CellView;
 
             // 扣除钻石
             if (GameEntry.User.GetDiamond() < RandomUnLockGold)
@@ -185,7 +185,7 @@ namespace EvdeRia
                 GameEntry.Native.ShowToast(GameEntry.Localization.GetString("gold_Noenough"));
                 return;
             };
-            if (v.IsAllUnLock())
+            if (cellView.IsAllUnLock())
             {
                 GameEntry.Native.ShowToast(GameEntry.Localization.GetString("all_Unlock"));
                 return;
@@ -194,7 +194,7 @@ namespace EvdeRia
             // until CellView calls ShowRandomUnlockBtn(true) at the end.
             GameEntry.User.AddDiamond(-RandomUnLockGold);
             ShowRandomUnlockBtn(false);
-            v.RandomUnlock(new CallBackFunction(ShowRandomUnlockBtn));
+            cellView.RandomUnlock(new CallBackFunction(ShowRandomUnlockBtn));
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace EvdeRia
         private void OnBuyBtnClick()
         {
             ButtonClickFadeBack();
-            CellView v = enhancedScroller.GetCellViewAtDataIndex(enhancedScroller.CurrentPageIndex) as CellView;
+            CellView cellView = enhancedScroller.GetCellViewAtDataIndex(enhancedScroller.CurrentPageIndex) as CellView;
             // 扣除钻石
             if (GameEntry.User.GetDiamond() < BuyGoldOnce)
             {
@@ -212,7 +212,7 @@ namespace EvdeRia
             };
             // Also true when no item on the page is selected, so that case shows the
             // already-unlocked toast and charges nothing.
-            if (v.IsUnlockSelectItem())
+            if (cellView.IsUnlockSelectItem())
             {
                 GameEntry.Native.ShowToast(GameEntry.Localization.GetString("Item_Unlock"));
                 return;
@@ -221,7 +221,7 @@ namespace EvdeRia
             GameEntry.User.AddDiamond(-BuyGoldOnce);
             // 重置物体数据
             // 处理对应得物品显示
-            v.UnlockSelectItem();
+            cellView.UnlockSelectItem();
 
         }
         /// <summary>
