@@ -168,11 +168,11 @@ namespace EvdeRia
                     RefreshGoldUI();
                     // Ten diamonds are spawned 36° apart, a full circle, one world unit around the
                     // button.
-                    var temp = 36;
+                    var angleDev = 36;
                     for (var i = 0; i < 10; i++)
                     {
                         // Dividing by Rad2Deg turns degrees into radians, so i=5 gives π.
-                        var angle = (i * temp) / Mathf.Rad2Deg;
+                        var angle = (i * angleDev) / Mathf.Rad2Deg;
                         var spawnPos = VideoBtn.transform.position + new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0f);
                         GameEntry.DiamondHud.ShowDiamonHudFrom2D(spawnPos);
                     }
