@@ -167,17 +167,17 @@ namespace EvdeRia
             var rankSpace = 3000f;
             var currRankIndex = GetRankIndex();
             var allNicknames = DataTableHelper.SortRandomNickname();
-            var myParamsInList = allNicknames.Length - 3;
+            var myIndexInList = allNicknames.Length - 3;
             var currRankScore = GetRankScore();
             var allValueList = new RankCellData[allNicknames.Length];
             for (int i = 0; i < allNicknames.Length; i++)
             {
                 var rankCell = new RankCellData();
                 rankCell.Nickname = allNicknames[i].Nickname;
-                rankCell.RankIndex = currRankIndex - (myParamsInList - i);
-                rankCell.Score = currRankScore + (myParamsInList - i) * rankSpace;
+                rankCell.RankIndex = currRankIndex - (myIndexInList - i);
+                rankCell.Score = currRankScore + (myIndexInList - i) * rankSpace;
                 rankCell.Score +=  ML.MathUtil.Random(-rankSpace / 2f, rankSpace / 2f);
-                if (i == myParamsInList)
+                if (i == myIndexInList)
                 {
                     rankCell.Nickname = "你";
                     rankCell.Score = currRankScore;
