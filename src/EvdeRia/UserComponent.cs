@@ -15,7 +15,7 @@ namespace EvdeRia
     public class UserComponent : GameFrameworkComponent
     {
         /// <summary>
-        /// Rank section thresholds, highest first. None of them is read by the code shown here.
+        /// Rank section thresholds, highest first. Nothing reads them.
         /// </summary>
         public static float RankSection1Score = 5000000000f;
         public static float RankSection2Score = 1000000000f;
@@ -25,7 +25,7 @@ namespace EvdeRia
         [SerializeField]
         private UserSetting userSetting = null;
         /// <summary>
-        /// Not read or written by the code shown here.
+        /// Never read or written.
         /// </summary>
         private float cachedLastLoginTime = 0f;
         public void AddEvaluateClickCount()
