@@ -9,7 +9,7 @@ namespace EvdeRia
     /// </summary>
     public class ObstacleAxisMove : MonoBehaviour
     {
-        protected DG.Tweening.Sequence quence;
+        protected DG.Tweening.Sequence sequence;
 
         protected float min;
         protected float max;
@@ -22,7 +22,7 @@ namespace EvdeRia
         protected virtual void Awake()
         {
             mover = transform;
-            quence = DOTween.Sequence();
+            sequence = DOTween.Sequence();
         }
     }
 

@@ -25,7 +25,7 @@ namespace EvdeRia
         public void Rayfire()
         {
             // The loop is killed before demolition so the tween stops driving the breaking object.
-            quence.Kill(false);
+            sequence.Kill(false);
             moverRayfire.demolitionType = DemolitionType.Runtime;
             moverRayfire.Activate();
             moverRayfire.Demolish();

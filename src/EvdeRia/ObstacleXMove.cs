@@ -13,7 +13,7 @@ namespace EvdeRia
         {
             mover.SetLocalPositionX(upper ? min : max);
             
-            quence
+            sequence
                 .Append(mover.DOLocalMoveX(upper ? max : min, moveTime))
                 .AppendInterval(delay)
                 .Append(mover.DOLocalMoveX(upper ? min : max, moveTime))
@@ -26,7 +26,7 @@ namespace EvdeRia
         /// </summary>
         private void OnDestroy()
         {
-            quence.Kill(false);
+            sequence.Kill(false);
         }
     }
 }
