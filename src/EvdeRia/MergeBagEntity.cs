@@ -9,7 +9,7 @@ namespace EvdeRia
         Rigidbody cacheedRigidbody;
 
         protected MaterialPropertyBlock prop;
-        protected int MainTex_STId;
+        protected int MainTexId;
         protected Renderer mrenderer;
         Texture originalTex;
 
@@ -31,7 +31,7 @@ namespace EvdeRia
 
             // Texture overrides go through this property block, set on this renderer only.
             prop = new MaterialPropertyBlock();
-            MainTex_STId = Shader.PropertyToID("_MainTex");
+            MainTexId = Shader.PropertyToID("_MainTex");
 
             mrenderer = CachedTransform.GetChild(0).GetComponent<MeshRenderer>();
             mrenderer.GetPropertyBlock(prop);
@@ -102,8 +102,7 @@ namespace EvdeRia
 
         void ChangeTexture(Texture texture)
         {
-            // MainTex_STId holds the id of "_MainTex", so this swaps the main texture.
-            prop.SetTexture(MainTex_STId, texture);
+            prop.SetTexture(MainTexId, texture);
             mrenderer.SetPropertyBlock(prop);
         }
     }
