@@ -72,11 +72,11 @@ namespace EvdeRia
                 text = transform.GetComponentInChildren<TextMeshPro>();
                 if (text != null)
                 {
-                    int num = 1;
-                    if (int.TryParse(text.text.Trim(), out num))
+                    int count = 1;
+                    if (int.TryParse(text.text.Trim(), out count))
                     {
-                        bagNum = num;
-                        text.text = string.Format("{0}{1}",GetDoorTypeChar(DoorType),num); 
+                        bagNum = count;
+                        text.text = string.Format("{0}{1}",GetDoorTypeChar(DoorType),count); 
                     }
                 }
             }

@@ -51,12 +51,12 @@ namespace EvdeRia
                 return;
             }
             // Falling down sinks at 0.5 per second and the bridge at 4, stopping at y = -7.5.
-            float angreSpeed = deadReason == DeadReason.Falldown ? 0.5f : 4f;
+            float sinkSpeed = deadReason == DeadReason.Falldown ? 0.5f : 4f;
             if (CachedOwner.CachedTransform.position.y <= -7.5f)
             {
                 return;
             }
-            CachedOwner.characterController.Move(Vector3.down*angreSpeed*dt);
+            CachedOwner.characterController.Move(Vector3.down*sinkSpeed*dt);
         }
 
         protected internal override void OnExit(MyPlayerEntity owner, MLFSM<MyPlayerEntity, MyPlayerFState> mLFSM, bool isShutdown)

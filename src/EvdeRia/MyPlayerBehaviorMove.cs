@@ -136,8 +136,8 @@ namespace EvdeRia
 
         private void Player_OnChangeStateEvent(MLFSM<MyPlayerEntity, MyPlayerFState> mLFSM, object sender, object data)
         {
-            var v = (MyPlayerFsmChangeStateEvent)data;
-            ChangeState(mLFSM, v.MyPlayerFState);
+            var changeStateEvent = (MyPlayerFsmChangeStateEvent)data;
+            ChangeState(mLFSM, changeStateEvent.MyPlayerFState);
         }
 
         /// <summary>

@@ -147,11 +147,11 @@ namespace EvdeRia
             base.OnTriggerExit(other);
 
             // 离开桥梁
-            var rigde = other.GetComponent<SceneBridgeComp>();
-            if (null != rigde)
+            var bridge = other.GetComponent<SceneBridgeComp>();
+            if (null != bridge)
             {
                 // Leaving a bridge fires the exit event with the same component that entered it.
-                this.FSM.FireEvent(this, MyPlayerFsm.Event_ExistBridge, rigde);
+                this.FSM.FireEvent(this, MyPlayerFsm.Event_ExistBridge, bridge);
             }
         }
 
