@@ -12,8 +12,7 @@ namespace EvdeRia
         {
            
                 keyTranform = new List<Transform>();
-                Transform[] temp = transform.GetComponentsInChildren<Transform>();
-                keyTranform.AddRange(temp);
+                keyTranform.AddRange(transform.GetComponentsInChildren<Transform>());
                 // GetComponentsInChildren returns this object's own transform first. Removing
                 // index 0 keeps descendants only, depth-first, and only those active at Awake.
                 keyTranform.RemoveAt(0);
@@ -27,8 +26,7 @@ namespace EvdeRia
             if (keyTranform == null)
             {
                 keyTranform = new List<Transform>();
-                Transform[] temp = transform.GetComponentsInChildren<Transform>(true);
-                keyTranform.AddRange(temp);
+                keyTranform.AddRange(transform.GetComponentsInChildren<Transform>(true));
                 keyTranform.RemoveAt(0);
             }
 

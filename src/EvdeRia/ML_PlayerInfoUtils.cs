@@ -93,17 +93,15 @@ namespace EvdeRia
         public override void OnAddShoppingBagScore(int oldCount, int newCount, ChangeBagCountWay chnageBagCountWay = ChangeBagCountWay.None)
         {
             var deltaCount = newCount - oldCount;
-            var deltaCountAbs = Mathf.Abs(deltaCount);
             
             var bagId = player.GetSelectedShoppingBagId();
             var level1Count = player.CurrentShoppingBagScore % bagCount4Merge;
             var level2Count = player.CurrentShoppingBagScore / bagCount4Merge;
-            var bagId2 = Level2BagId;
 
             // The delta sign only chooses the drop animation; the counts themselves come from the
             // score.
             ReloadBagCount(level1Count, bagId, level1BagEntityIds, deltaCount < 0);
-            ReloadBagCount(level2Count, bagId2, level2BagEntityIds, deltaCount < 0, true);
+            ReloadBagCount(level2Count, Level2BagId, level2BagEntityIds, deltaCount < 0, true);
             
             // Both lists may have changed length, so every bag is given its slot again by its
             // index in the combined list.
