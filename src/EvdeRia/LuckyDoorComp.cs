@@ -65,9 +65,9 @@ namespace EvdeRia
             AddBagType = (AddBagType) doorTypeInt;
             vibrate = AddBagType == AddBagType.Right || AddBagType == AddBagType.Add || AddBagType == AddBagType.Mul;
 			
-            // Kinds above 2 read their count from the child text and keep bagNum at 0 when that
-            // text is not an integer. Kinds 0 to 2 use the configured add or sub count instead.
-            if ((int) DoorType > 2)
+            // Kinds above Wrong read their count from the child text and keep bagNum at 0 when that
+            // text is not an integer. Kinds up to Wrong use the configured add or sub count instead.
+            if (DoorType > doorType.Wrong)
             {
                 text = transform.GetComponentInChildren<TextMeshPro>();
                 if (text != null)
