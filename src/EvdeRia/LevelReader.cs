@@ -2,7 +2,7 @@ using System;
 using DG.Tweening;
 using FluffyUnderware.Curvy;
 using GameFramework.Event;
-using LeanTouchLite;
+using Lean.Touch;
 using RayFire;
 using UnityEngine;
 using UnityEngine.Playables;
