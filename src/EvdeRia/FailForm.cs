@@ -112,9 +112,8 @@ namespace EvdeRia
             }
             GameEntry.AD.PlayVideo(new ADResultCallbacks((adResult) =>
             {
-                // A code of 0 counts as success; any other result re-enables the buttons without
-                // skipping.
-                if (adResult.Code == 0)
+                // Any result other than success re-enables the buttons without skipping.
+                if (adResult.Code == ADResult.SUCCESS)
                 {
                     // The next level is loaded before completing, so the finished result moves
                     // past the failed level.

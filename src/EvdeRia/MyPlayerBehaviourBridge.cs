@@ -17,7 +17,7 @@ namespace EvdeRia
             this.bridge = (SceneBridgeComp)mLFSM.GetData(MyPlayerFsm.DataKey_Bridge);
             // Reduces speed by two thirds; with MoveSpeed 9 the buff is -6, leaving 3.
             CachedOwner.Root.BuffSpeed = -CachedOwner.Data.MoveSpeed / 3 * 2;
-            SubscribeEvent(MyPlayerFsm.Event_ExistBridge, Player_OnExistBridgeEvent);
+            SubscribeEvent(MyPlayerFsm.Event_ExitBridge, Player_OnExitBridgeEvent);
             CachedOwner.Root.FreeszX = true;
             CachedOwner.CachedAnimator.CrossFade("Ani_SlowMove", 0.3f);
         }
@@ -37,7 +37,7 @@ namespace EvdeRia
         {
             base.OnExit(owner, mLFSM, isShutdown);
             CachedOwner.BodyTransform.SetLocalEulerZ(0);
-            UnsubscribeEvent(MyPlayerFsm.Event_ExistBridge, Player_OnExistBridgeEvent);
+            UnsubscribeEvent(MyPlayerFsm.Event_ExitBridge, Player_OnExitBridgeEvent);
             CachedOwner.Root.BuffSpeed = 0;
             CachedOwner.Root.FreeszX = false;
             // Syncs the touch position with the move target so steering does not jump after the
@@ -45,7 +45,7 @@ namespace EvdeRia
             CachedOwner.Root.SetPositionOnTouchX(CachedOwner.Root.MoveTargetX);
         }
 
-        private void Player_OnExistBridgeEvent(MLFSM<MyPlayerEntity, MyPlayerFState> mLFSM, object sender, object data)
+        private void Player_OnExitBridgeEvent(MLFSM<MyPlayerEntity, MyPlayerFState> mLFSM, object sender, object data)
         {
             ChangeState(mLFSM, MyPlayerFState.Move);
         }

@@ -151,7 +151,7 @@ namespace EvdeRia
             if (null != bridge)
             {
                 // Leaving a bridge fires the exit event with the same component that entered it.
-                this.FSM.FireEvent(this, MyPlayerFsm.Event_ExistBridge, bridge);
+                this.FSM.FireEvent(this, MyPlayerFsm.Event_ExitBridge, bridge);
             }
         }
 

@@ -27,7 +27,7 @@ namespace EvdeRia
         public static readonly int Event_ChangeState = 1000;
         public static readonly int Event_Pose = 1001;
         public static readonly int Event_EnterBridge = 1002;
-        public static readonly int Event_ExistBridge = 1003;
+        public static readonly int Event_ExitBridge = 1003;
         public MyPlayerFsm(MyPlayerEntity Owner) : base(Owner)
         {
             AddState(MyPlayerFState.Idle, new MyPlayerBehaviorIdle());
