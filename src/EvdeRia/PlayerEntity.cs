@@ -100,7 +100,7 @@ namespace EvdeRia
             }
             // The part's bones are remapped by name onto this character's skeleton. A bone with no
             // matching name is dropped, and a name found twice adds more than one entry.
-            var the_bones = skinned.bones;
+            var partBones = skinned.bones;
             var spring = partEntity.GetComponent<SpringManager>();
             if (spring)
             {
@@ -127,9 +127,9 @@ namespace EvdeRia
             }
 
             var finalBones = new List<Transform>();
-            for(int i=0;i<the_bones.Length;i++)
+            for(int i=0;i<partBones.Length;i++)
             {
-                var bone = the_bones[i];
+                var bone = partBones[i];
                 for (int j = 0; j < TargetBones.Length; j++)
                 {
                     if (bone.name.Equals(TargetBones[j].name))
@@ -272,7 +272,7 @@ namespace EvdeRia
             }
             if (_CachedBagId == -1)
                 return;
-            Internal_ShowShoppingBagEntity((string)null, _CachedBagId, this.Data.Id, leftPointTransforms[0]
+            Internal_ShowShoppingBagEntity(null, _CachedBagId, this.Data.Id, leftPointTransforms[0]
  , Vector3.zero, Vector3.zero, true);
         }
 
@@ -419,8 +419,7 @@ namespace EvdeRia
 
         public ShoppingBagEntityData ShowShoppingBag(int bagId, int index = 0, bool special = false, string keyName = null,ChangeBagCountWay changeBagCountWay=ChangeBagCountWay.None)
         {
-            var entityData = CreateShoppingBagDataOfIndex(index , keyName, bagId,special,changeBagCountWay);
-            return Internal_ShowShoppingBagEntity(entityData);
+            return Internal_ShowShoppingBagEntity(CreateShoppingBagDataOfIndex(index , keyName, bagId,special,changeBagCountWay));
         }
 
         public ShoppingBagEntity DropShoppingBag(int entityId, ChangeBagCountWay dropBagWay = ChangeBagCountWay.Obstacle)
@@ -622,9 +621,9 @@ namespace EvdeRia
                 return;
 
             // Colliders that report themselves not collidable stop every check below.
-            var ne = other.GetComponent<IColliderAble>();
-            if (ne != null)
-                if (!ne.IColliderAble())
+            var colliderAble = other.GetComponent<IColliderAble>();
+            if (colliderAble != null)
+                if (!colliderAble.IColliderAble())
                     return;
 
 
@@ -905,10 +904,9 @@ namespace EvdeRia
         /// <param name="dt"></param>
         public void Move(float dt)
         {
-            float gravity = Gravity;
             // Gravity builds up while airborne and is zeroed on landing. Footsteps only advance
             // while she is grounded.
-            MoveDir.y -= gravity * dt;
+            MoveDir.y -= Gravity * dt;
             MoveMotion.x = MoveDir.x;
             MoveMotion.y = MoveDir.y;
             MoveMotion.z = MoveDir.z;
@@ -994,7 +992,7 @@ namespace EvdeRia
                 var drLevel = DataTableHelper.GetDRFashionLevelByIndex(i + 1);
                 scoreArray[i] = drLevel.LevelUpCost;
             }
-            var lastShow = scoreArray[levelCount - 1];
+            var lastLevelCost = scoreArray[levelCount - 1];
             // The level is set to the highest step whose cost the score reaches and the next
             // step's cost does not. This assumes LevelUpCost rises with each level. The last level
             // only needs its own cost to be reached.
@@ -1014,7 +1012,7 @@ namespace EvdeRia
                 }
             }
             //缓存本地进度，用于UI界面显示
-            FashionLevelProgress = Mathf.Clamp01((float)CurrentShoppingBagScore / lastShow);
+            FashionLevelProgress = Mathf.Clamp01((float)CurrentShoppingBagScore / lastLevelCost);
         }
 
         protected virtual void OnDead()
