@@ -15,8 +15,8 @@ namespace EvdeRia
         {
             base.OnShow(userData);
             Data = userData as PlayerPartEntityData;
-            var id = Data.m_DataType;
-            switch (id)
+            var dataType = Data.m_DataType;
+            switch (dataType)
             {
                 case DataType.Default:
                     // The cast assumes the owner entity is a PlayerEntity and is already shown

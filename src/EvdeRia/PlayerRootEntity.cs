@@ -39,7 +39,7 @@ namespace EvdeRia
         /// </summary>
         float GetNearestPosition(Vector3 pos,Space space = Space.World)
         {
-            float tf  = m_CurvySpline.GetNearestPointTF(pos,out Vector3 pos1,space);
+            float tf  = m_CurvySpline.GetNearestPointTF(pos,out Vector3 nearestPoint,space);
             return m_CurvySpline.TFToDistance(tf);
         }
         
@@ -284,11 +284,11 @@ namespace EvdeRia
             EmptyNode.localPosition = m_CachedPositon;
 
 			// for only UI
-            Vector3 v3 = CachedTransform.eulerAngles;
+            Vector3 euler = CachedTransform.eulerAngles;
             // Only the yaw is kept, so the UI rotation ignores pitch and roll.
-            v3.z = 0;
-            v3.x = 0;
-            WordRotation = v3;
+            euler.z = 0;
+            euler.x = 0;
+            WordRotation = euler;
             if (Input.GetKeyDown(KeyCode.W))
             {
                 MoveSpeed +=1;
