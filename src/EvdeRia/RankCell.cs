@@ -26,7 +26,7 @@ namespace EvdeRia
         /// </summary>
         void Awake()
         {
-            image = transform.GetComponent<Image>(); ;
+            image = transform.GetComponent<Image>();
             rankText = UnityExtension.FindChildByChild(transform, "RankText").GetComponent<TextMeshProUGUI>();
             nickNameText = UnityExtension.FindChildByChild(transform, "NameText").GetComponent<TextMeshProUGUI>();
             scoreText = UnityExtension.FindChildByChild(transform, "ScoreText").GetComponent<TextMeshProUGUI>();

@@ -54,12 +54,10 @@ namespace EvdeRia
 
         void OnCellViewReused(EnhancedScroller scroller, EnhancedScrollerCellView cellView)
         {
-            Color color = currentCellColor;
             (cellView as RankCell).SetColor(currentCellColor);
         }
         void OnCellViewInstantiated(EnhancedScroller scroller, EnhancedScrollerCellView cellView)
         {
-            Color color = currentCellColor;
             (cellView as RankCell).SetColor(currentCellColor);
         }
 
@@ -78,22 +76,21 @@ namespace EvdeRia
         /// </summary>
         public int Init(float score, bool tween)
         {
-            float myscore = score;
             // The third threshold is zero, so any score that is not negative unlocks at least the
             // third section.
-            float section1Score = 5000000, section2Score = 1000000, section3Score = 00000;
+            float section1Score = 5000000, section2Score = 1000000, section3Score = 0;
 
             RankSectionData sectionData1 = new RankSectionData();
             sectionData1.TScore = section1Score;
-            sectionData1.Lock = section1Score > myscore;
+            sectionData1.Lock = section1Score > score;
             sectionItem1.SetData(sectionData1);
             RankSectionData sectionData2 = new RankSectionData();
             sectionData2.TScore = section2Score;
-            sectionData2.Lock = section2Score > myscore;
+            sectionData2.Lock = section2Score > score;
             sectionItem2.SetData(sectionData2);
             RankSectionData sectionData3 = new RankSectionData();
             sectionData3.TScore = section3Score;
-            sectionData3.Lock = section3Score > myscore;
+            sectionData3.Lock = section3Score > score;
             sectionItem3.SetData(sectionData3);
 
             float tweenTime = 0.5f;
@@ -191,13 +188,13 @@ namespace EvdeRia
         public float listy;
         public float lineHeight = 0;
 
-        public SectionPlaceData(float s1, float s2, float s3, float l, float h)
+        public SectionPlaceData(float section1y, float section2y, float section3y, float listy, float lineHeight)
         {
-            section1y = s1;
-            section2y = s2;
-            section3y = s3;
-            lineHeight = h;
-            listy = l;
+            this.section1y = section1y;
+            this.section2y = section2y;
+            this.section3y = section3y;
+            this.lineHeight = lineHeight;
+            this.listy = listy;
         }
 
         /// <summary>

@@ -48,11 +48,11 @@ namespace EvdeRia
             unLockTrans.gameObject.SetActive(!data.Lock);
             // A score of zero or less hides the score text, though the text is still formatted.
             scoreT.gameObject.SetActive(data.TScore > 0);
-            string dw = "";
+            string unit = "";
             // ML.MathUtil.ConvertToKMG gives the shortened number and its unit suffix, which are
             // joined with no space.
-            double num = ML.MathUtil.ConvertToKMG(data.TScore, out dw, 0);
-            scoreT.text = string.Format("{0}{1}", num, dw);
+            double value = ML.MathUtil.ConvertToKMG(data.TScore, out unit, 0);
+            scoreT.text = string.Format("{0}{1}", value, unit);
 
             titleText.fontSize = data.Lock ? 28 : 30;
 
