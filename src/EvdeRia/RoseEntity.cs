@@ -31,12 +31,12 @@ namespace EvdeRia
             // The same random offset, between -10 and 10, is added to both x and z, so targets lie
             // along a diagonal around EndPoint.
             int min = -10, max = 10;
-            double num = Utility.Random.GetRandomDouble();
-            num = (num * (max - min)) + min;
-            double x = EndPoint.position.x + num;
-            double z = EndPoint.position.z + num;
-            Vector3 vector3 = new Vector3((float)x, 0, (float)z);
-            dir = vector3 - transform.position;
+            double offset = Utility.Random.GetRandomDouble();
+            offset = (offset * (max - min)) + min;
+            double x = EndPoint.position.x + offset;
+            double z = EndPoint.position.z + offset;
+            Vector3 target = new Vector3((float)x, 0, (float)z);
+            dir = target - transform.position;
             dir.Normalize();
             // After normalising, y is replaced with a random 0..1 lift, so the impulse length is
             // not exactly 6.

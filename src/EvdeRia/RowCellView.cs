@@ -242,8 +242,8 @@ namespace EvdeRia
               
                 // Player items need a DRPlayer row; without one a toast shows and the item is not
                 // selected. Bag items skip this check.
-                var dataIndex = this.CellData.itemData.Id;
-                var item = GameEntry.DataTable.GetDataTable<DRPlayer>().GetDataRow(dataIndex);
+                var itemId = this.CellData.itemData.Id;
+                var item = GameEntry.DataTable.GetDataTable<DRPlayer>().GetDataRow(itemId);
                 if (item == null)
                 {
                     GameEntry.Native.ShowToast(GameEntry.Localization.GetString("wait_Unlock"));
