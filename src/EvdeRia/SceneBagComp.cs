@@ -11,7 +11,7 @@ namespace EvdeRia
     public class SceneBagComp : MonoBehaviour, IAddBagAble, IShouldEffect, IPlaySoundAble
     {
 	    protected MaterialPropertyBlock prop;
-	    protected int MainTex_STId;
+	    protected int MainTexId;
 	    protected Renderer mrenderer;
 
 	    protected virtual Renderer GetBagMesh()
@@ -25,16 +25,15 @@ namespace EvdeRia
         private Quaternion RotateBySpline()
         {
             CurvySpline cs = LevelReader.instance.CurvySpline;
-            float pos = cs.GetNearestPointTF(transform.position);
-            Vector3 forward = cs.GetTangentFast(pos, Space.Self);
+            float tf = cs.GetNearestPointTF(transform.position);
+            Vector3 forward = cs.GetTangentFast(tf, Space.Self);
             return Quaternion.LookRotation(forward, Vector3.up);
         }
 
         void Start()
         {
 	        prop = new MaterialPropertyBlock();
-	        // The texture itself is set through the _MainTex property, despite the field's name.
-	        MainTex_STId = Shader.PropertyToID("_MainTex");
+	        MainTexId = Shader.PropertyToID("_MainTex");
 	        mrenderer = GetBagMesh();
 	        mrenderer.GetPropertyBlock(prop);
 
@@ -67,7 +66,7 @@ namespace EvdeRia
 		        return;
 	        }
 	        
-	        prop.SetTexture(MainTex_STId, texture);
+	        prop.SetTexture(MainTexId, texture);
 	        mrenderer.SetPropertyBlock(prop);
         }
 
