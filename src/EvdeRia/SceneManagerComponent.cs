@@ -50,8 +50,7 @@ namespace EvdeRia
             else
             {
                 // With ReadConfigLevel set, the scene name comes from the level data table.
-                var LevelSceneName = DataTableHelper.GetLevelSceneNameById(args.currentLevel);
-                LoadScene(LevelSceneName);
+                LoadScene(DataTableHelper.GetLevelSceneNameById(args.currentLevel));
             }
         }
         public void LoadSuccessScene(GameArgs args)
@@ -64,8 +63,7 @@ namespace EvdeRia
             }
             else
             {
-                var LevelSceneName = DataTableHelper.GetLevelSceneNameById(args.currentLevel);
-                LoadScene(LevelSceneName);
+                LoadScene(DataTableHelper.GetLevelSceneNameById(args.currentLevel));
             }
         }
 
