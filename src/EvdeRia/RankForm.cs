@@ -241,7 +241,7 @@ namespace EvdeRia
 
             GameEntry.AD.PlayVideo(new ADResultCallbacks((adResult) =>
             {
-                if (adResult.Code == 0)
+                if (adResult.Code == ADResult.SUCCESS)
                 {
                     StartCoroutine(DelayScrolll(startScore * 2, 0, true));
                 }
